@@ -61,6 +61,8 @@ namespace PumpDLL
             TechnicalOH2.CreateTable(conString);
             TechnicalVS4.CreateTable(conString);
             TechnicalSEW.CreateTable(conString);
+            BasePlateOH1.CreateTable(conString);
+            BasePlateOH2.CreateTable(conString);
             SealArrangement.CreateTable(conString);
             //TranslatePumpName
             TranslatePumpName.CreateTable(conString);

@@ -74,6 +74,48 @@ namespace PumpDLL
             bmp.SetPixel(x, y, c);
         }
 
+        /// <summary>
+        /// Draws the log-log grid over the pump areas: a line at every n·10^k of flow from 1 to
+        /// qMax and of head from hMin to hMax, with labels at 1, 2 and 5·10^k under the chart for
+        /// flow and left of it for head. Sizes follow the 720 x 460 reference chart.
+        /// </summary>
+        static void DrawLogDiagrams(Graphics g, Bitmap bmp, float qMax, float hMin, float hMax, int x, int y, int Width, int Height, Color bk)
+        {
+            Font fontDraw = new Font("Microsoft Sans Serif", (float)(6.25 * (float)Width / 720), FontStyle.Regular, GraphicsUnit.Point);
+            Brush blackBrush = new SolidBrush(Color.FromArgb(255, 30, 30, 30));
+            string s;
+
+            Maths.SetScaling(hMin, Width, (int)((float)Height - (float)Height * 25 / 460), hMax, qMax, x, (int)((float)y + (float)Height * 25 / 460));
+
+            for (double decade = 1; decade <= qMax; decade *= 10)
+                for (int n = 1; n <= 9 && n * decade <= qMax; n++)
+                {
+                    float q = (float)(n * decade);
+                    int qx = (int)Maths.FromQToX(q);
+                    DrawLineY(bmp, qx, y, y + Height, bk);
+                    if ((n == 1 || n == 2 || n == 5) && IsQPrintOk(q, qMax))
+                    {
+                        s = Maths.FormatedString(q, 0);
+                        g.DrawString(s, fontDraw, blackBrush, qx - Maths.GetWidthText(s, fontDraw) / 2, y + Height + (float)Height * 2 / 460);
+                    }
+                }
+
+            for (double decade = System.Math.Pow(10, System.Math.Floor(System.Math.Log10(hMin))); decade <= hMax; decade *= 10)
+                for (int n = 1; n <= 9; n++)
+                {
+                    float h = (float)(n * decade);
+                    if (h < hMin || h > hMax)
+                        continue;
+                    int hy = (int)Maths.FromHToY(h);
+                    DrawLineX(bmp, x, x + Width, hy, bk);
+                    if (n == 1 || n == 2 || n == 5)
+                    {
+                        s = Maths.FormatedString(h, 0);
+                        g.DrawString(s, fontDraw, blackBrush, x - Maths.GetWidthText(s, fontDraw), hy - (float)Height * 6 / 460);
+                    }
+                }
+        }
+
 
         public static void DrawOverlappingCurves(Graphics g, string type, int[] speeds, float qMax, float hMin, float hMax, int x, int y, int Width, int Height, float viscosity, float brightness, Color bk, Bitmap bmp)
         {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using System.Data.SqlServerCe;
 
-using Microsoft.Office.Interop.Excel;
 
 using UtilityDLL;
 

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Collections;
-using Excel = Microsoft.Office.Interop.Excel;
-using Object = Microsoft.Office.Interop.Excel.Worksheet;
 using System.IO;
 using System.Text;
 

@@ -5,16 +5,6 @@ using System.Windows.Forms;
 
 namespace PumpDLL
 {
-    public enum UnitType
-    {
-        FlowRate,
-        Head,
-        Speed,
-        Temperature,
-        Density,
-        Viscosity,
-        Pressure
-    }
     public class Speeds
     {
         public static void FillComboBox(ComboBox combo)

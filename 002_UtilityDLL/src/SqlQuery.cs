@@ -74,6 +74,20 @@ namespace UtilityDLL
             con.Close();
         }
 
+        /// <summary>
+        /// Opens the connection and returns a command that passes the values as parameters @p0,
+        /// @p1, ... in order; the caller runs it, then closes the reader if any, then calls Close.
+        /// </summary>
+        public static SqlCeCommand GetCommand(string st, params object[] values)
+        {
+            con = new SqlCeConnection(GetConString());
+            con.Open();
+            SqlCeCommand command = new SqlCeCommand(st, con);
+            for (int i = 0; i < values.Length; i++)
+                command.Parameters.AddWithValue("@p" + i, values[i]);
+            return command;
+        }
+
         public static object ExecuteObject(string st)
         {
             object temp = null;

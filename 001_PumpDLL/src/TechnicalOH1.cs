@@ -1,0 +1,68 @@
+using System.Data.SqlServerCe;
+using UtilityDLL;
+
+namespace PumpDLL
+{
+    /// <summary>
+    /// Reads and writes rows of the TechnicalOH1 table, one column per field of
+    /// sTechnicalOH1 in its order.
+    /// </summary>
+    public class TechnicalOH1
+    {
+        public static void CreateTable(string conString)
+        {
+            SqlTable table = null;
+
+            table = new SqlTable(conString, "TechnicalOH1");
+            table.AddColumn("Model", "nvarchar(128)");
+            table.AddColumn("BearingBracket", "nvarchar(128)");
+            table.AddColumn("BearingSizeMotorSide", "nvarchar(128)");
+            table.AddColumn("BearingSizePumpSide", "nvarchar(128)");
+            table.AddColumn("ShaftDiameterSealChamber", "nvarchar(128)");
+            table.AddColumn("ShaftDiameterCoupling", "nvarchar(128)");
+            table.AddColumn("ShaftSealingSize", "nvarchar(128)");
+
+            table.Create();
+        }
+
+        /// <summary>
+        /// Returns the row whose Model is the given model, or an empty record when none matches.
+        /// </summary>
+        public static sTechnicalOH1 GetDetails(string model)
+        {
+            SqlCeDataReader rd = null;
+            sTechnicalOH1 o = null;
+
+            o = new sTechnicalOH1();
+            rd = SqlQuery.GetCommand("SELECT * FROM TechnicalOH1 WHERE Model=@p0", model).ExecuteReader();
+            if (rd.Read())
+            {
+                o.Model = (string)rd["Model"];
+                o.BearingBracket = (string)rd["BearingBracket"];
+                o.BearingSizeMotorSide = (string)rd["BearingSizeMotorSide"];
+                o.BearingSizePumpSide = (string)rd["BearingSizePumpSide"];
+                o.ShaftDiameterSealChamber = (string)rd["ShaftDiameterSealChamber"];
+                o.ShaftDiameterCoupling = (string)rd["ShaftDiameterCoupling"];
+                o.ShaftSealingSize = (string)rd["ShaftSealingSize"];
+            }
+            rd.Close();
+
+            SqlQuery.Close();
+            return o;
+        }
+
+        public static void Add(sTechnicalOH1 o)
+        {
+            SqlQuery.GetCommand("INSERT INTO TechnicalOH1 VALUES(@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
+                o.Model, o.BearingBracket, o.BearingSizeMotorSide, o.BearingSizePumpSide,
+                o.ShaftDiameterSealChamber, o.ShaftDiameterCoupling,
+                o.ShaftSealingSize).ExecuteNonQuery();
+            SqlQuery.Close();
+        }
+
+        public static void DeleteAll()
+        {
+            SqlQuery.ExecuteNonQuery("DELETE FROM TechnicalOH1");
+        }
+    }
+}

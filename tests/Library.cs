@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using PumpDLL;
+
+// A new database in a new temp folder, which becomes the working folder as the library expects.
+static class Library
+{
+    public static string Create()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        Directory.CreateDirectory(dir);
+        Directory.SetCurrentDirectory(dir);
+        string file = Path.Combine(dir, "pumps.sdf");
+        DataBase.CreateNewDataBase(file);
+        Settings.SetDataBaseName(file);
+        return file;
+    }
+
+    // Writes the tab-separated rows where the importers read them, then runs the importer.
+    public static void Import(Action read, params string[] rows)
+    {
+        string dir = Path.Combine(Directory.GetCurrentDirectory(), "C:", "Users", "jsmith", "Desktop");
+        Directory.CreateDirectory(dir);
+        File.WriteAllLines(Path.Combine(dir, "corrosion.txt"), rows);
+        read();
+    }
+
+    // Five impeller curves, the largest first; flow scales with the impeller, head with its square.
+    public static sPump MakePump(string type, int model1, int model2, string suffix, int speed, float flow)
+    {
+        float[] q = { 0.2f, 0.4f, 0.6f, 0.8f, 1f }, h = { 50, 48, 44, 38, 30 };
+        float[] power = { 4000, 5500, 7000, 8200, 9000 }, npsh = { 1.5f, 2, 2.8f, 4, 5.5f };
+        sPump pump = new sPump { type = type, model1 = model1, model2 = model2, suffix = suffix, speed = speed, size1 = model1, size2 = model2 };
+        for (int i = 0; i < 5; i++)
+        {
+            sPumpCurve curve = pump.pumpCurves[i];
+            float d = 1 - 0.06f * i;
+            curve.ImpSize = 250 * d;
+            curve.ImpSizeNPSH = curve.ImpSize;
+            for (int k = 0; k < 5; k++)
+            {
+                curve.Q[k] = curve.QPower[k] = curve.QNPSH[k] = q[k] * flow * d;
+                curve.H[k] = h[k] * d * d;
+                curve.Power[k] = power[k] * flow / 100 * d * d * d;
+                curve.NPSH[k] = npsh[k];
+            }
+        }
+        pump.ComputeCoeff();
+        return pump;
+    }
+}
