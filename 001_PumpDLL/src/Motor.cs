@@ -251,7 +251,7 @@ namespace PumpDLL
 			reader =  null;
 
 			// These lines map the area classification labels onto the type names stored in the
-			// table. Each test sees the result of the ones before it, so their order matters.
+			// table.
 			if (type == "EExd, EExde II T4")
 				type = "EExd EExde II";
 			if (type == "EExe II T3")
@@ -259,9 +259,9 @@ namespace PumpDLL
 			if (type == "EExnA II T3")
 				type = "EExnA II";
 			if (type == "EExd II T4")
-				type = "EExd, EExde II T4";
+				type = "EExd EExde II";
 			if (type == "EExde II T4")
-				type = "EExd, EExde II T4";
+				type = "EExd EExde II";
 			
 			// PNmin is divided by 1000 because the KW column holds kilowatts. MIN over no matching
 			// rows gives DBNull, which is why that case is checked next.

@@ -133,8 +133,9 @@ namespace PumpDLL
             {
                 int newModel2 = (int)reader["NewModel2"];
                 int newModel1 = (int)reader["NewModel1"];
-                // The prefix is joined directly with no dash here, unlike the speed overload.
-                newName = type + "-" + newModel1 + "-" + newModel2 + (string)(reader["Prefix"]);
+                newName = type + "-" + newModel1 + "-" + newModel2;
+                if ((string)reader["Prefix"] != "")
+                    newName += "-" + (string)reader["Prefix"];
             }
             reader.Close();
             SqlQuery.Close();

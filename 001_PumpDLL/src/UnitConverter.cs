@@ -202,13 +202,15 @@ namespace PumpDLL
                 return  (float)(value * 1.8f  + 32); // (Fahrenheit − 32) / 1.8 = Celsius
             else if (unit == "hp")
                 return (float)(value / 0.75f);
+            else if (unit == "mm")
+                return (float)(value * 1000);
             else if (unit == "barg")
                 return (float)(value + 1);
             else if (unit == "psia")
                 return (float)(value / 14.7f);
             else if (unit == "psig")
                 return (float)((value + 1) / 14.7f);
-            else//m3/h, C, mm, rpm, m, kg/m3, cp, kw
+            else//m3/h, C, rpm, m, kg/m3, cp, kw
                 return (value);
         }
     }

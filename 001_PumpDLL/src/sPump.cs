@@ -318,9 +318,9 @@ namespace PumpDLL
 
         /// <summary>
         /// Walks along the line from the origin through PG until it crosses the fitted H-Q curve.
-        /// The step is the head gap at PG.X divided by m·2000. The result is the midpoint of the
-        /// step that crosses, and PG.X is returned when the point is already on the curve or no
-        /// crossing appears within 2000 steps.
+        /// The step is the head gap at PG.X divided by m·2000, leftward when the curve lies below
+        /// PG. The result is the midpoint of the step that crosses, and PG.X is returned when the
+        /// point is already on the curve or no crossing appears within 2000 steps.
         /// </summary>
         static float LabFindIntersectionPointToHQ(PointF[] points, PointF PG)
         {
@@ -347,7 +347,7 @@ namespace PumpDLL
             }
             else if (y < PG.Y)
             {
-                delta1 = (float)((PG.Y - y) / (m * 2000));
+                delta1 = (float)((y - PG.Y) / (m * 2000));
             }
             else
             {
@@ -2026,7 +2026,7 @@ namespace PumpDLL
 
             Qmax = GetQEnd(Q, H, viscosity);
             Hmax = GetHEnd(Q, H, viscosity);
-            answer = GetPower(Qmax, H, viscosity, Density);
+            answer = GetPower(Qmax, Hmax, viscosity, Density);
             return answer;
         }
 
@@ -2159,31 +2159,31 @@ namespace PumpDLL
                 h1 = w6;
             }
 
-            if ((w5 != 0) && (Hm >= 5000))
+            else if ((w5 != 0) && (Hm >= 5000))
             {
                 h2 = 5000;
                 h1 = w5;
             }
 
-            if ((w4 != 0) && (Hm >= 4000))
+            else if ((w4 != 0) && (Hm >= 4000))
             {
                 h2 = 4000;
                 h1 = w4;
             }
 
-            if ((w3 != 0) && (Hm >= 3000))
+            else if ((w3 != 0) && (Hm >= 3000))
             {
                 h2 = 3000;
                 h1 = w3;
             }
 
-            if ((w2 != 0) && (Hm >= 2000))
+            else if ((w2 != 0) && (Hm >= 2000))
             {
                 h2 = 2000;
                 h1 = w2;
             }
 
-            if ((w1 != 0) && (Hm >= 1000))
+            else if ((w1 != 0) && (Hm >= 1000))
             {
                 h2 = 1000;
                 h1 = w1;
@@ -2200,31 +2200,31 @@ namespace PumpDLL
                 h4 = w1;
             }
 
-            if (w2 != 0 && Hm < 2000)
+            else if (w2 != 0 && Hm < 2000)
             {
                 h3 = 2000;
                 h4 = w2;
             }
 
-            if (w3 != 0 && Hm < 3000)
+            else if (w3 != 0 && Hm < 3000)
             {
                 h3 = 3000;
                 h4 = w3;
             }
 
-            if (w4 != 0 && Hm < 4000)
+            else if (w4 != 0 && Hm < 4000)
             {
                 h3 = 4000;
                 h4 = w4;
             }
 
-            if (w5 != 0 && Hm < 5000)
+            else if (w5 != 0 && Hm < 5000)
             {
                 h3 = 5000;
                 h4 = w5;
             }
 
-            if (w6 != 0 && Hm < 6000)
+            else if (w6 != 0 && Hm < 6000)
             {
                 h3 = 6000;
                 h4 = w6;
@@ -2241,27 +2241,27 @@ namespace PumpDLL
                     x1 = 6000;
                     x2 = w6;
                 }
-                if (w5 != 0)
+                else if (w5 != 0)
                 {
                     x1 = 5000;
                     x2 = w5;
                 }
-                if (w4 != 0)
+                else if (w4 != 0)
                 {
                     x1 = 4000;
                     x2 = w4;
                 }
-                if (w3 != 0)
+                else if (w3 != 0)
                 {
                     x1 = 3000;
                     x2 = w3;
                 }
-                if (w2 != 0)
+                else if (w2 != 0)
                 {
                     x1 = 2000;
                     x2 = w2;
                 }
-                if (w1 != 0)
+                else if (w1 != 0)
                 {
                     x1 = 1000;
                     x2 = w1;
@@ -2277,27 +2277,27 @@ namespace PumpDLL
                     y1 = 6000;
                     y2 = w6;
                 }
-                if (w5 != 0 && x2 != w6)
+                else if (w5 != 0 && x2 != w5)
                 {
                     y1 = 5000;
                     y2 = w5;
                 }
-                if (w4 != 0 && x2 != w6)
+                else if (w4 != 0 && x2 != w4)
                 {
                     y1 = 4000;
                     y2 = w4;
                 }
-                if (w3 != 0 && x2 != w6)
+                else if (w3 != 0 && x2 != w3)
                 {
                     y1 = 3000;
                     y2 = w3;
                 }
-                if (w2 != 0 && x2 != w6)
+                else if (w2 != 0 && x2 != w2)
                 {
                     y1 = 2000;
                     y2 = w2;
                 }
-                if (w1 != 0 && x2 != w6)
+                else if (w1 != 0 && x2 != w1)
                 {
                     y1 = 1000;
                     y2 = w1;
@@ -2596,7 +2596,7 @@ namespace PumpDLL
             else
             {
                 t = (float)((Q - Q3) / (Q2 - Q3));
-                NPSH = (float)(NPSH2 * (1 - t) + NPSH3 * t);
+                NPSH = (float)(NPSH3 * (1 - t) + NPSH2 * t);
             }
 
             if (temp3 > NPSH)
@@ -2830,7 +2830,7 @@ namespace PumpDLL
             viscosityfactorsMin = null;
 
             tempselector = GetIndexSelectorQH(Q, H, viscosity);
-            imax = tempselector.Imax;
+            imax = tempselector.Imin;
             imin = tempselector.Imax;
 
             float t;
@@ -2855,11 +2855,11 @@ namespace PumpDLL
                 pumpCurves[imin].QBEP, pumpCurves[imin].HBEP, (float)(pumpCurves[imin].BEP / 100),
                 pumpCurves[imin].Q[4],
                 (float)speed,
-                GetNPSH(pumpCurves[imin].QBEP, pumpCurves[imin].QBEP, 1),
+                GetNPSH(pumpCurves[imin].QBEP, pumpCurves[imin].HBEP, 1),
                 GetA()
             );
 
-            minh = (float)(minh * viscosityfactorsMin.CQ);
+            minh = (float)(minh * viscosityfactorsMin.CH);
 
             float answer;
 

@@ -713,9 +713,8 @@ namespace PumpDLL
 
 			float pp;
 
-			pp = this.GetMaxPower(viscosity, Density);
-			// If the peak power in kW is less than GetMaxPower, which already returns W, that
-			// value is multiplied by 1000 again.
+			// GetMaxPower returns W; pp is taken in kW to compare with the peak power.
+			pp = this.GetMaxPower(viscosity, Density) / 1000;
 			if( Power < pp ) {
 				return (float)(pp * 1000);
 			}
