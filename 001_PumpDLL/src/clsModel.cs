@@ -35,7 +35,7 @@ namespace PumpDLL
                 // The folder is resolved against the process's current working directory, not the
                 // executable's folder, so changing the working directory (for example through a
                 // file dialog) changes which SealImages folder is read.
-                path = Directory.GetCurrentDirectory() + @"\SealImages\" + SealImage;
+                path = Path.Combine(Directory.GetCurrentDirectory(), "SealImages", SealImage);
                 // Image.FromFile keeps the file locked until the returned Image is disposed, so
                 // callers own the image and should dispose it before the file can be replaced or
                 // deleted.
