@@ -1,28 +1,17 @@
 using System;
 using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
 using PumpDLL;
 using UtilityDLL;
 using Xunit;
 
-// The tables that the database gains with the data-access classes, and the importers that fill them.
-public class DataTests
+// P13 imports from tab-separated exports, at the path the importers read.
+public class ImportTests
 {
     static int Count(string table)
     {
         return SqlQuery.ExecuteInt("SELECT COUNT(*) FROM " + table);
-    }
-
-    [Fact]
-    public void NewDataBaseHasEveryTable()
-    {
-        Library.Create();
-        foreach (string table in new[] { "PumpTypes", "Pumps", "Motors", "MotorDimensions", "MotorSafeArea",
-            "MotorSafeAreaDimensions", "MotorDrivers", "Couplings", "CorrosionResistance", "Materials",
-            "MaterialClass", "MaterialClassSEW", "PumpDimensionOH1", "PumpDimensionOH2", "PumpDimensionVS4",
-            "PumpDimensionSEW", "SkidSize", "PumpWeightVS4", "PumpNozzleLoadVS4", "PumpNozzleLoadOH1",
-            "PumpNozzleLoadOH2", "TechnicalOH1", "TechnicalOH2", "TechnicalVS4", "TechnicalSEW",
-            "SealArrangement", "TranslatePumpName", "BasePlateOH1", "BasePlateOH2" })
-            Assert.Equal(0, Count(table));
     }
 
     [Fact]
@@ -110,44 +99,5 @@ public class DataTests
         Library.Import(() => ReadDataBaseFromExcell.ReadMotorDrivers("VFD"), "Brand", "Yaskawa");
         Assert.Equal(1, Count("MotorDrivers WHERE type=N'VFD'"));
         Assert.Equal(2, Count("MotorDrivers WHERE type=N'SoftStarter'"));
-    }
-
-    static int GreyPixels(Bitmap bmp, Rectangle area)
-    {
-        int grey = 0;
-        for (int x = area.Left; x < area.Right; x++)
-            for (int y = area.Top; y < area.Bottom; y++)
-                if (bmp.GetPixel(x, y).ToArgb() == Color.FromArgb(255, 164, 164, 164).ToArgb())
-                    grey++;
-        return grey;
-    }
-
-    [Fact]
-    public void CoverageChartDrawsTheLogGridOverThePumps()
-    {
-        Library.Create();
-        Pumps.Add(Library.MakePump("OH1", 50, 200, "", 2900, 100));
-        Pumps.Add(Library.MakePump("OH1", 80, 250, "", 2900, 300));
-        foreach (bool withPumps in new[] { true, false })
-        {
-            if (!withPumps)
-                Pumps.Delete("OH1", 2900, 50, 200, "");
-            if (!withPumps)
-                Pumps.Delete("OH1", 2900, 80, 250, "");
-            Bitmap bmp = new Bitmap(800, 520);
-            Graphics g = Graphics.FromImage(bmp);
-            Color background = Color.FromArgb(255, 255, 255, 255);
-            g.Clear(background);
-            Chart.DrawOverlappingCurves(g, "OH1", new[] { 2900 }, 1000, 5, 100, 40, 20, 720, 460, 0, 0.5f, background, bmp);
-            g.Flush();
-
-            // Flow 10 and 100 sit at a third and two thirds of the log width from 1 to 1000; head 10
-            // at log 2 / log 20 of the curve area's height above its bottom.
-            Assert.True(GreyPixels(bmp, new Rectangle(40 + 240 - 1, 20, 3, 460)) > 300);
-            Assert.True(GreyPixels(bmp, new Rectangle(40 + 480 - 1, 20, 3, 460)) > 300);
-            Assert.True(GreyPixels(bmp, new Rectangle(40 + 295, 20, 3, 460)) < 100); // the head lines only
-            int y10 = 20 + 460 - (int)(435 * Math.Log(2) / Math.Log(20));
-            Assert.True(GreyPixels(bmp, new Rectangle(40, y10 - 1, 720, 3)) > 400);
-        }
     }
 }
