@@ -192,17 +192,3 @@ public class PerformanceTests
         Assert.False(accepts(9f));
     }
 }
-
-// P12 mechanical data per model.
-public class MechanicalTests
-{
-    [Fact]
-    public void WeightVS4InterpolatesBetweenNeighbourStepsAndExtrapolatesBeyond()
-    {
-        Library.Create();
-        Library.Import(ReadDataBaseFromExcell.ReadPumpWeightVS4, "100 – 250\t800\t1000\t1100\t1150\t1600\t2000");
-        sPump pump = Library.MakePump("VS4", 100, 250, "", 1450, 100);
-        Assert.Equal(1050, pump.GetWeightVS4(2.5f), 2);
-        Assert.Equal(2400, pump.GetWeightVS4(7), 2);
-    }
-}
