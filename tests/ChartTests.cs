@@ -72,6 +72,13 @@ public class ChartTests
         Assert.True(Drawn(g => pump.DrawRatedCurves(g, 500, 300, selector, true, true, true, true, true, true, true, true)) > 1000);
         Assert.True(Drawn(g => pump.DrawNPSH(g, 500, 300, selector, true, true, true, true)) > 500);
         Assert.True(Drawn(g => pump.DrawPower(g, 500, 300, selector, 1000, true, true, true, true)) > 500);
+
+        // P7: the lab curves through the test points, with their tolerance boxes.
+        PointF[] lab = { new PointF(20, 50), new PointF(40, 48), new PointF(60, 44), new PointF(80, 38), new PointF(100, 30) };
+        sLabTestPoint[] test = { new sLabTestPoint { PG = new PointF(60, 44), QTolMin = 5, QTolMax = 5, HTolMin = 3, HTolMax = 3 } };
+        Assert.True(Drawn(g => sPump.DrawLabCurve(g, 500, 300, lab, test)) > 300);
+        Assert.True(Drawn(g => sPump.DrawLabPowerCurve(g, 500, 300, lab, test)) > 300);
+        Assert.True(Drawn(g => sPump.DrawLabEfficiencyCurve(g, 500, 300, lab, test)) > 300);
     }
 
     [Fact]

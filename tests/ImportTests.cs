@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 using PumpDLL;
@@ -99,5 +100,76 @@ public class ImportTests
         Library.Import(() => ReadDataBaseFromExcell.ReadMotorDrivers("VFD"), "Brand", "Yaskawa");
         Assert.Equal(1, Count("MotorDrivers WHERE type=N'VFD'"));
         Assert.Equal(2, Count("MotorDrivers WHERE type=N'SoftStarter'"));
+    }
+
+    [Fact]
+    public void MotorImportsReadBackThroughTheirClasses()
+    {
+        Library.Create();
+        Library.Import(() => ReadDataBaseFromExcell.ReadMotors("EExe II", 2900, true),
+            "5.5\t7.5\t132S\t2890\t87.5\t0.88\t10.5\t7\t45", "7.5\t10\t132M\t2900\t88.5\t0.89\t14\t7.5\t55");
+        Library.Import(() => ReadDataBaseFromExcell.ReadMotors("EExd EExde II", 2900, false), "11\t160M\t2930\t90\t0.9\t20\t7.2\t110");
+        Assert.Equal(10, Motor.GetDetails("EExe II", 2900, "132M", 7.5f).hp);
+        Assert.Equal(110, Motor.GetDetails("EExd EExde II", 2930, "160M", 11).Mass);
+
+        Library.Import(() => ReadDataBaseFromExcell.ReadMotorDimensions("EExe II", true, true), "132M\t1\t1\t0\t0\tFF265\t216\t178\t265\t500\t320\t38");
+        Library.Import(() => ReadDataBaseFromExcell.ReadMotorDimensions("EExd EExde II", false, false), "160M\t0\t1\t1\t254\t210\t300\t600\t350\t42");
+        Assert.Equal("FF265", MotorDimensions.GetDetails("EExe II", "132M", 2900).FlangeSize);
+        Assert.Equal(42, MotorDimensions.GetDetails("EExd EExde II", "160M", 960).PhiD);
+
+        Library.Import(() => ReadDataBaseFromExcell.ReadSafeArea(1450), "15\t20\t160L\t1460\t90\t91\t0.85\t29\t7\t120\t68");
+        Assert.Equal(68, MotorSafeArea.GetDetails("160L", 1460, 15).NoiseData);
+        Library.Import(ReadDataBaseFromExcell.ReadSafeAreaDimensions, "160L\t0\t1\t0\t0\tFF300\t254\t254\t300\t640\t350\t42");
+        Assert.Equal(640, MotorSafeAreaDimensions.GetDetails("160L", 1450).k);
+        Library.Import(ReadDataBaseFromExcell.ReadCouplings, "3\t200\t48\t38\t100\t140\t4.5", "4\t350\t55\t42\t140\t180\t6.5");
+        Assert.Equal(4.5f, Couplings.GetDetails(3).Weight);
+        Assert.Equal(2, Couplings.GetAllDetails().Length);
+    }
+
+    [Fact]
+    public void MaterialAndSealImportsReadBackThroughTheirClasses()
+    {
+        Library.Create();
+        Library.Import(ReadDataBaseFromExcell.ReadCorrosionResistance, "Sea water\tH2O+NaCl\t0\t1\t0\t0\t0\t0\t0\t0\t0\t0\t0\t1\t1\t0\t0\t0\t1");
+        sCorrosionResistance sea = CorrosionResistance.GetDetails("Sea water");
+        Assert.Equal(new[] { false, true, true, true, true }, new[] { sea.I1, sea.I2, sea.D1, sea.D2, sea.T1 });
+        Library.Import(ReadDataBaseFromExcell.ReadMaterials, "A216 WCB\t1.0619\tCarbon steel\tCasing\tYes\t-29/425\t250\t187\t0.3\t0.5\t0.5\t0.2\t1");
+        Assert.Equal("187", Materials.GetDetails("A216 WCB").Hardness);
+        Library.Import(ReadDataBaseFromExcell.ReadMaterialClass, "Shaft\tCS\tCS\tCS\tCS\tCS\t4140\t4140\t316\t12Cr\t4140\t316\tDuplex\tA20\tMonel\tNi\tTi");
+        Assert.Equal("4140", MaterialClass.GetParts("S6").Shaft);
+        Library.Import(ReadDataBaseFromExcell.ReadMaterialClassSEW, "Shaft\t1.0503\t1.0503\t1.4021\t1.4021\t1.4462\t1.4462");
+        Assert.Equal("1.4462", MaterialClassSEW.GetParts("NAB").Shaft);
+        Library.Import(ReadDataBaseFromExcell.ReadTechnicalSEW, "65 – 160/A\t6\t5.5\t2900\t6308\t6309\t30\t35\tVortex\t50\tG, D\t4x2.5\t7x1.5");
+        sTechnicalSEW technical = TechnicalSEW.GetDetailsBySEWModel("65 – 160", 2900, 4000);
+        Assert.Equal(new[] { "Vortex", "S, P, D", "G, D", "7x1.5" }, new[] { technical.ImpellerType, technical.InstallationType, technical.MaterialOptions, technical.CableSizeControl });
+        Library.Import(ReadDataBaseFromExcell.ReadSealArrangements, "1CW-FX\tSingle\t11\tRecirculation", "2CW-CW\tDual\t53A\tPressurised");
+        Assert.Equal(new[] { "11", "53A" }, SealArrangement.GetAllDetails().Select(seal => seal.APIPlan).ToArray());
+    }
+
+    [Fact]
+    public void PumpListImportsConvertCheckAndReport()
+    {
+        Library.Create();
+        Pumps.Add(Library.MakePump("OH1", 50, 200, "", 2900, 100));
+        Pumps.Add(Library.MakePump("OH1", 50, 200, "", 1450, 50));
+        Pumps.Add(Library.MakePump("OH2", 1, 1, "", 2900, 100));
+
+        // Cells 0-1 name the OH1 source, 2-4 the new model, 7-9 the speeds 960, 1450, 2900.
+        Library.Import(() => ReadDataBaseFromExcell.ConvertPumpName("OH2"), "50\t200\t65\t220\tL\tx\tx\t0\t1\t1");
+        Assert.Equal(new[] { "OH2-65-220-L-1450", "OH2-65-220-L-2900" }, Pumps.GetAllDetails().Where(p => p.type == "OH2").Select(p => p.GetPumpName()).ToArray());
+        Assert.Equal(50, Pumps.GetDetails("OH2-65-220-L-1450").pumpCurves[0].Q[4]);
+
+        // CheckPumps writes cells 11-12 as the sizes and says when a listed pump is missing.
+        string[] list = { "NAN\tx\t99\t99\t\tx\tx\t1\t1\t1\tx\t1\t1", "1\tx\t65\t220\tL\tx\tx\t1\t0\t1\tx\t80\t65" };
+        Library.Write("jsmith", list);
+        Boxes.Answering(DialogResult.OK, () => ReadDataBaseFromExcell.CheckPumps("OH2"));
+        Assert.Equal(2, Boxes.Answered); // 960 is missing, then "Operation done"
+        Assert.Equal(80, Pumps.GetDetails("OH2-65-220-L-2900").size1);
+
+        // A stored pump the list does not flag is reported, and nothing is deleted.
+        Pumps.Add(Library.MakePump("OH2", 65, 220, "L", 960, 40));
+        Boxes.Answering(DialogResult.OK, () => ReadDataBaseFromExcell.DeleteRedundantPumps("OH2"));
+        Assert.Equal(2, Boxes.Answered); // 1450 is not flagged, then "Operation done"
+        Assert.Equal(3, Pumps.GetAllDetails(new[] { "OH2" }, new[] { 960, 1450, 2900 }).Length);
     }
 }

@@ -112,6 +112,10 @@ public class MotorTests
             viscosity = 1, Density = 1000, Temperature = 20, Altitude = 0, DeratingFactor = "", RecommendedPower = "" });
         Assert.Equal(11, selected.KW);
         Assert.Equal(42, selected.PhiD);
+        Assert.Equal(7.5f, pump.SelectRecommendedMotor("EExe II T3", "7.5 kw", 2900).KW);
+        sMotorSpec spec = Motor.GetMotorSpec(36, 10, 400, 1000, 0.7f, 0.9f, 0.85f);
+        Assert.Equal(new[] { 981f, 1401.4f, 1605.3f, 2.73f }, new[] { spec.PH, spec.PBHP, spec.Pin, spec.AbsorbedCurrent }
+            .Select(v => (float)Math.Round(v, v < 10 ? 2 : 1)).ToArray());
         float[] factors = { sPump.GetFT(39), sPump.GetFT(50), sPump.GetFA(999), sPump.GetFA(2500), sPump.GetFS(21000), sPump.GetFS(30000), sPump.GetFS(60000) };
         float[] expected = { 1, 0.925f, 1, 0.885f, 1.25f, 1.15f, 1.1f };
         for (int i = 0; i < factors.Length; i++)

@@ -120,6 +120,11 @@ public class PerformanceTests
         Assert.Equal(Pumps.GetPBHP(60, 44, 1000, spec.Efficiency / 100), spec.Power, 0);
         Assert.Equal(100, pump.GetQEnd(60, 44, 1), 1);
         Assert.Equal(50, pump.GetShutoffHead(60, 44, 1), 1);
+        Assert.Equal(new[] { 60f, 44, 80, 250 }, new[] { pump.GetQBEP(60, 44, 1), pump.GetHBEP(60, 44, 1), pump.GetBEP(60, 44, 1),
+            pump.GetImpellerSize(60, 44, 1) }.Select(v => (float)Math.Round(v, 1)).ToArray());
+        sPumpValue value = pump.GetPumpValue(60, 44, 1, 3);
+        Assert.True(value.DefectNPSH && !value.DefectPreferedRegion);
+        Assert.False(pump.GetPumpValue(60, 44, 1, -1).DefectNPSH);
 
         selector.bViscosity = true;
         selector.viscosity = 200;
