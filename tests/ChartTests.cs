@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
 using PumpDLL;
-using UtilityDLL;
 using Xunit;
 
 // P6 charts.
@@ -28,9 +25,10 @@ public class ChartTests
         foreach (bool withPumps in new[] { true, false })
         {
             if (!withPumps)
+            {
                 Pumps.Delete("OH1", 2900, 50, 200, "");
-            if (!withPumps)
                 Pumps.Delete("OH1", 2900, 80, 250, "");
+            }
             Bitmap bmp = new Bitmap(800, 520);
             Graphics g = Graphics.FromImage(bmp);
             Color background = Color.FromArgb(255, 255, 255, 255);

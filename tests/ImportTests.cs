@@ -1,7 +1,5 @@
 using System;
-using System.Drawing;
 using System.Linq;
-using System.IO;
 using System.Windows.Forms;
 using PumpDLL;
 using UtilityDLL;

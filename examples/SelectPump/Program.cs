@@ -45,10 +45,12 @@ static class Program
         float flow = float.Parse(args[1], CultureInfo.InvariantCulture);
         float head = float.Parse(args[2], CultureInfo.InvariantCulture);
 
-        if (!File.Exists(dataBase))
-        {
+        bool created = !File.Exists(dataBase);
+        if (created)
             DataBase.CreateNewDataBase(dataBase);
-            Settings.SetDataBaseName(dataBase);
+        Settings.SetDataBaseName(dataBase);
+        if (created)
+        {
             PumpTypes.Add(new sPumpType { Name = "OH2", Desc = "Between-bearing process pump", Catalogue = "", Brochure = "", image = "" });
             Pumps.Add(MakePump(50, 200, new float[] { 10, 25, 40, 55, 70 }, new float[] { 219, 209, 199, 189, 179 },
                 new float[,] { { 58, 56, 52, 46, 38 }, { 53, 51, 47, 42, 34 }, { 48, 46, 43, 38, 31 }, { 43, 42, 38, 34, 28 }, { 39, 37, 34, 30, 25 } },
@@ -59,7 +61,6 @@ static class Program
                 new float[,] { { 1.8f, 2.2f, 3.0f, 4.3f, 6.2f }, { 1.8f, 2.1f, 2.9f, 4.1f, 5.9f }, { 1.7f, 2.0f, 2.8f, 3.9f, 5.6f }, { 1.7f, 2.0f, 2.7f, 3.7f, 5.3f }, { 1.6f, 1.9f, 2.6f, 3.5f, 5.0f } },
                 new float[,] { { 19, 28, 36, 42, 46 }, { 16.5f, 24, 31, 36, 39.5f }, { 14, 20.5f, 26.5f, 31, 34 }, { 12, 17.5f, 22.5f, 26, 28.5f }, { 10, 15, 19, 22, 24 } }));
         }
-        Settings.SetDataBaseName(dataBase);
 
         sPumpSelector selector = new sPumpSelector { Q = flow, H = head, types = new[] { "OH2" }, speeds = new[] { 2900 }, ImpellerType = "All" };
         sSelectedPump[] selected = PumpSelector.SelectPumps(selector, 1000);
