@@ -109,6 +109,16 @@ public class MechanicalTests
     }
 
     [Fact]
+    public void TechnicalSEWPowerComparesAsANumber()
+    {
+        Library.Create();
+        TechnicalSEW.Add(Technical("100 – 250/110", "1450", "11", "Vortex"));
+        TechnicalSEW.Add(Technical("100 – 250/150", "1450", "15", "Channel"));
+        Assert.Equal("Vortex", TechnicalSEW.GetDetails("100 – 250/110", 1450, 9000).ImpellerType);
+        Assert.Null(TechnicalSEW.GetDetails("100 – 250/110", 1450, 12000).Model);
+    }
+
+    [Fact]
     public void WeightVS4InterpolatesBetweenNeighbourStepsAndExtrapolatesBeyond()
     {
         Library.Create();

@@ -24,6 +24,15 @@ public class MathsTests
     }
 
     [Fact]
+    public void TwoPointFitFromFlowZeroIsALine()
+    {
+        float[] coeff = Maths.SolveEquation(new[] { new PointF(0, 2), new PointF(100, 6) });
+        Assert.Equal(new[] { 0.04f, 2f }, coeff.Select(v => (float)Math.Round(v, 4)).ToArray());
+        // An empty curve, every flow 0, gives the identity.
+        Assert.Equal(new[] { 1f, 0, 0, 1 }, Maths.InvertMatrix(new float[] { 0, 1, 0, 1 }, 2));
+    }
+
+    [Fact]
     public void LogScalingAndTextRules()
     {
         Maths.SetScaling(10, 720, 460, 100, 1000, 40, 20);

@@ -126,4 +126,30 @@ public class MotorTests
         Couplings.Add(NewCoupling(3, 38, 40));
         Assert.Equal(2, Couplings.SelectCoupling(40, 30).size);
     }
+
+    [Fact]
+    public void RecommendedPowerListedInHorsepowerSelectsThatMotor()
+    {
+        Library.Create();
+        DefaultUnits.Reset();
+        DefaultUnits.Power = "hp";
+        try
+        {
+            foreach (float kw in new[] { 18.5f, 22 })
+            {
+                Motor.Add(NewMotor("EExe II", 1450, kw, "M" + kw));
+                MotorSafeArea.Add(NewSafeAreaMotor(1450, kw, "S" + kw));
+            }
+            ComboBox options = new ComboBox();
+            Motor.SetPowerOptions(options, "EExe II T3", 1450, 1000);
+            Assert.Equal("24.67 hp", options.Items[0]);
+            sPump pump = Library.MakePump("OH1", 50, 200, "", 1450, 100);
+            Assert.Equal(18.5f, pump.SelectRecommendedMotor("Safe Area", "24.67 hp", 1450).KW);
+            Assert.Equal(18.5f, pump.SelectRecommendedMotor("EExe II T3", "24.67 hp", 1450).KW);
+        }
+        finally
+        {
+            DefaultUnits.Reset();
+        }
+    }
 }

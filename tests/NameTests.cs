@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using PumpDLL;
 using Xunit;
 
@@ -50,6 +51,15 @@ public class UnitTests
     {
         Assert.Equal(0.5f, Conversion.Convert(500, "mm"));
         Assert.Equal(500f, Conversion.BackConvert(0.5f, "mm"));
+    }
+
+    [Fact]
+    public void PressuresConvertToAndFromBara()
+    {
+        Assert.Equal(new[] { 6, 1, 7.8f }, new[] { Conversion.Convert(5, "barg"), Conversion.Convert(14.7f, "psia"),
+            Conversion.Convert(100, "psig") }.Select(v => (float)Math.Round(v, 2)).ToArray());
+        Assert.Equal(new[] { 5, 29.4f, 102.9f }, new[] { Conversion.BackConvert(6, "barg"), Conversion.BackConvert(2, "psia"),
+            Conversion.BackConvert(8, "psig") }.Select(v => (float)Math.Round(v, 2)).ToArray());
     }
 
     [Fact]

@@ -25,9 +25,9 @@ namespace PumpDLL
             for (int k = 0; k < n; k++) b[k * n + k] = 1;
 
             bool found = false;
-            // If every entry of the upper-left (n-1) x (n-1) block is zero, the identity is
+            // If every row is zero outside the last column (which holds the ones), the identity is
             // returned without any elimination.
-            for (int k = 0; k < n - 1; k++)
+            for (int k = 0; k < n; k++)
             {
                 for (int j = 0; j < n - 1; j++)
                 {

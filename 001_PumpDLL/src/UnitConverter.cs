@@ -176,11 +176,11 @@ namespace PumpDLL
             else if (unit == "mm")
                 return (float)(value / 1000);
             else if (unit == "barg")
-                return (float)(value - 1);
+                return (float)(value + 1);
             else if (unit == "psia")
-                return (float)(value * 14.7f);
+                return (float)(value / 14.7f);
             else if (unit == "psig")
-                return (float)(value * 14.7f - 1f);
+                return (float)(value / 14.7f + 1f);
             else//m3/h, C, rpm, m, kg/m3, cp, kw
                 return (value);
         }
@@ -205,11 +205,11 @@ namespace PumpDLL
             else if (unit == "mm")
                 return (float)(value * 1000);
             else if (unit == "barg")
-                return (float)(value + 1);
+                return (float)(value - 1);
             else if (unit == "psia")
-                return (float)(value / 14.7f);
+                return (float)(value * 14.7f);
             else if (unit == "psig")
-                return (float)((value + 1) / 14.7f);
+                return (float)((value - 1) * 14.7f);
             else//m3/h, C, rpm, m, kg/m3, cp, kw
                 return (value);
         }

@@ -1833,6 +1833,7 @@ namespace PumpDLL
             words = RecommendedPower.Split(seps);
 
             PN = Conversion.Convert(float.Parse(words[0]), words[1]);
+            PN = float.Parse(Maths.FormatedString(PN, 2));
 
             if (AreaClassification == "Safe Area")
             {
