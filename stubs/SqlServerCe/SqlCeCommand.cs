@@ -1,7 +1,6 @@
 // Stand-in for SQL Server Compact's SqlCeCommand: runs the statement on SQLite through
 // Mono.Data.Sqlite, after dropping SQL Server's N prefix of string literals and casting a name
 // compared with a number by <, >, <= or >= to REAL, so that nvarchar columns compare as numbers.
-using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -24,36 +23,21 @@ namespace System.Data.SqlServerCe
         // compares an nvarchar column with a number as numbers, and SQLite as text.
         internal static string ToSqlite(string sql)
         {
-            StringBuilder result = new StringBuilder(sql.Length);
-            StringBuilder code = new StringBuilder();
-            bool inLiteral = false;
-            for (int i = 0; i < sql.Length; i++)
+            // The even parts lie outside string literals; a quote follows every part but the last.
+            string[] parts = sql.Split('\'');
+            for (int i = 0; i < parts.Length; i += 2)
             {
-                char c = sql[i];
-                if (c == '\'')
-                {
-                    if (!inLiteral)
-                    {
-                        result.Append(CastCompared(code.ToString()));
-                        code.Clear();
-                    }
-                    inLiteral = !inLiteral;
-                }
-                else if (!inLiteral && (c == 'N' || c == 'n') && i + 1 < sql.Length && sql[i + 1] == '\''
-                    && (i == 0 || !(char.IsLetterOrDigit(sql[i - 1]) || sql[i - 1] == '_')))
-                    continue;
-                (inLiteral || c == '\'' ? result : code).Append(c);
+                if (i + 1 < parts.Length)
+                    parts[i] = NPrefix.Replace(parts[i], "");
+                parts[i] = NumericComparison.Replace(parts[i], "CAST($1 AS REAL)$2");
             }
-            return result.Append(CastCompared(code.ToString())).ToString();
+            return string.Join("'", parts);
         }
+
+        private static readonly Regex NPrefix = new Regex(@"(?<!\w)[Nn]$");
 
         private static readonly Regex NumericComparison = new Regex(
             @"\b([A-Za-z_][\w.]*)(\s*(?:<=|>=|<(?!>)|>)\s*-?\d+(?:\.\d*)?(?:[Ee][-+]?\d+)?)");
-
-        private static string CastCompared(string code)
-        {
-            return NumericComparison.Replace(code, "CAST($1 AS REAL)$2");
-        }
 
         public SqlCeDataReader ExecuteReader()
         {
