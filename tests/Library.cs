@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using PumpDLL;
 
 // A new database in a new temp folder, which becomes the working folder as the library expects.
@@ -14,6 +16,15 @@ static class Library
         DataBase.CreateNewDataBase(file);
         Settings.SetDataBaseName(file);
         return file;
+    }
+
+    // Runs the calls under German number formats, whose decimal separator is a comma.
+    public static void WithCommaDecimals(Action action)
+    {
+        CultureInfo old = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try { action(); }
+        finally { Thread.CurrentThread.CurrentCulture = old; }
     }
 
     // Writes the tab-separated rows where the importers read them, then runs the importer.

@@ -116,6 +116,9 @@ public class MechanicalTests
         TechnicalSEW.Add(Technical("100 – 250/150", "1450", "15", "Channel"));
         Assert.Equal("Vortex", TechnicalSEW.GetDetails("100 – 250/110", 1450, 9000).ImpellerType);
         Assert.Null(TechnicalSEW.GetDetails("100 – 250/110", 1450, 12000).Model);
+        string impeller = null;
+        Library.WithCommaDecimals(() => impeller = TechnicalSEW.GetDetails("100 – 250/110", 1450, 9500).ImpellerType);
+        Assert.Equal("Vortex", impeller);
     }
 
     [Fact]

@@ -83,6 +83,21 @@ public class MotorTests
         Assert.Equal(48, Couplings.GetDetails(6).MotorSideBoreDia);
         Couplings.Delete(6);
         Assert.False(Couplings.IsAvailable(6));
+
+        // Fractional values keep their decimal point in the SQL under a comma culture.
+        Library.WithCommaDecimals(() =>
+        {
+            Motor.Add(NewMotor("EExe II", 2900, 5.5f, "132S"));
+            Assert.Equal(11, Motor.GetDetails("EExe II", 2860, "132S", 5.5f).IN);
+            MotorSafeArea.Add(NewSafeAreaMotor(2900, 5.5f, "132S"));
+            Assert.Equal(49.5f, MotorSafeArea.GetDetails("132S", 2860, 5.5f).Mass);
+            dimensions.a = 254.5f;
+            MotorDimensions.Add(dimensions);
+            dimensions.b = 210.5f;
+            MotorDimensions.Update("EExe II", "160M", true, true, false, false, dimensions);
+            sMotorDimensions stored = MotorDimensions.GetDetails("EExe II", "160M", 1450);
+            Assert.Equal(new[] { 254.5f, 210.5f }, new[] { stored.a, stored.b });
+        });
     }
 
     [Fact]
@@ -108,10 +123,14 @@ public class MotorTests
 
         // 7 kW at the duty needs 7 / 0.97 · 1.25 ≈ 9 kW with its service factor: the 11 kW motor.
         sPump pump = Library.MakePump("OH1", 50, 200, "", 2900, 100);
-        sMotorSelected selected = pump.SelectMotor(new sMotorSelector { AreaClassification = "Safe Area", Q = 40, H = 48,
-            viscosity = 1, Density = 1000, Temperature = 20, Altitude = 0, DeratingFactor = "", RecommendedPower = "" });
+        sMotorSelector motorSelector = new sMotorSelector { AreaClassification = "Safe Area", Q = 40, H = 48,
+            viscosity = 1, Density = 1000, Temperature = 20, Altitude = 0, DeratingFactor = "", RecommendedPower = "" };
+        sMotorSelected selected = pump.SelectMotor(motorSelector);
         Assert.Equal(11, selected.KW);
         Assert.Equal(42, selected.PhiD);
+        // A recommended power without its unit is ignored and the computed rating stays.
+        motorSelector.RecommendedPower = "5.5";
+        Assert.Equal(11, pump.SelectMotor(motorSelector).KW);
         Assert.Equal(7.5f, pump.SelectRecommendedMotor("EExe II T3", "7.5 kw", 2900).KW);
         sMotorSpec spec = Motor.GetMotorSpec(36, 10, 400, 1000, 0.7f, 0.9f, 0.85f);
         Assert.Equal(new[] { 981f, 1401.4f, 1605.3f, 2.73f }, new[] { spec.PH, spec.PBHP, spec.Pin, spec.AbsorbedCurrent }
@@ -125,6 +144,7 @@ public class MotorTests
         Couplings.Add(NewCoupling(2, 42, 32));
         Couplings.Add(NewCoupling(3, 38, 40));
         Assert.Equal(2, Couplings.SelectCoupling(40, 30).size);
+        Assert.Null(Couplings.SelectCoupling(50, 30));
     }
 
     [Fact]

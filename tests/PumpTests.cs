@@ -62,6 +62,16 @@ public class PumpModelTests
         Assert.Equal("50", models1.Text);
         Assert.Equal(new object[] { "200", "250" }, models2.Items.Cast<object>().ToArray());
 
+        // Under a comma culture the fractional curve values still go into the SQL with a point.
+        Library.WithCommaDecimals(() =>
+        {
+            Pumps.Add(Library.MakePump("OH1", 40, 160, "", 2900, 50));
+            pump.pumpCurves[1].H[0] = 47.5f;
+            Pumps.Update("OH1", 2900, 80, 250, "L", pump);
+        });
+        Assert.Equal(50 * 0.94f * 0.94f, Pumps.GetDetails("OH1-40-160-2900").pumpCurves[1].H[0], 3);
+        Assert.Equal(47.5f, Pumps.GetDetails("OH1", 2900, 80, 250, "L").pumpCurves[1].H[0]);
+
         Pumps.Delete("OH1", 2900, 80, 250, "L");
         Assert.False(Pumps.IsAvailable("OH1", 2900, 80, 250, "L"));
         Assert.True(Pumps.IsAvailable("OH1", 2900, 50, 200, ""));

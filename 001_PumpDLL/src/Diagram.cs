@@ -207,7 +207,7 @@ namespace PumpDLL
                 else
                 {
                     r = k * (255 - 64) / steps + 64;
-                    c = Color.FromArgb(255, 0, 0, r);
+                    c = Color.FromArgb(255, r, 0, 0);
 
                 }
 

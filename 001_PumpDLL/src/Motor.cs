@@ -4,6 +4,7 @@ using System.Runtime;
 using UtilityDLL;
 using System.Data.Common;
 using System.Data.SqlServerCe;
+using System.Globalization;
 
 namespace PumpDLL
 {
@@ -57,7 +58,7 @@ namespace PumpDLL
 
 			// The key here is type, Speed, Frame and KW, the same one that IsAvailable, Delete and
 			// Update use.
-			SqlString = string.Format("SELECT * FROM Motors WHERE type=N'{0}' AND speed={1} AND Frame=N'{2}' AND KW={3}", SqlText(type), speed, SqlText(Frame), KW);
+			SqlString = string.Format(CultureInfo.InvariantCulture, "SELECT * FROM Motors WHERE type=N'{0}' AND speed={1} AND Frame=N'{2}' AND KW={3}", SqlText(type), speed, SqlText(Frame), KW);
 			reader = SqlQuery.ExecuteReader(SqlString);
 			// If several rows match, the fields of the last row read are the ones kept. With no
 			// match the caller gets a new sMotor with default values, not null.
@@ -128,7 +129,7 @@ namespace PumpDLL
 			bool result;
 
 			string SqlString = null;
-			SqlString = string.Format("SELECT COUNT(*) FROM Motors WHERE type=N'{0}' AND Speed={1} AND Frame=N'{2}' AND KW={3}", param);
+			SqlString = string.Format(CultureInfo.InvariantCulture, "SELECT COUNT(*) FROM Motors WHERE type=N'{0}' AND Speed={1} AND Frame=N'{2}' AND KW={3}", param);
 			int count = SqlQuery.ExecuteInt(SqlString);
 			if (count > 0)
 				result = true;
@@ -145,7 +146,7 @@ namespace PumpDLL
 
 			// Values are positional, so this parameter order must follow the column order set in
 			// CreateTable.
-			SqlString = string.Format("INSERT INTO Motors VALUES(N'{0}', N'{1}', {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10})", param);
+			SqlString = string.Format(CultureInfo.InvariantCulture, "INSERT INTO Motors VALUES(N'{0}', N'{1}', {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10})", param);
 			SqlQuery.ExecuteNonQuery(SqlString);
 		}
 
@@ -175,7 +176,7 @@ namespace PumpDLL
 			object[] param = new object[4]{SqlText(type), speed, SqlText(Frame), KW};
 			string SqlString = null;
 
-			SqlString = string.Format("DELETE FROM Motors WHERE type=N'{0}' AND Speed={1} AND Frame=N'{2}' AND KW={3}", param);
+			SqlString = string.Format(CultureInfo.InvariantCulture, "DELETE FROM Motors WHERE type=N'{0}' AND Speed={1} AND Frame=N'{2}' AND KW={3}", param);
 			SqlQuery.ExecuteNonQuery(SqlString);
 		}
 
@@ -189,7 +190,7 @@ namespace PumpDLL
 			                                SqlText(type), speed, SqlText(Frame), KW};
 			string SqlString = null;
 
-			SqlString = string.Format("UPDATE Motors SET Frame=N'{0}', type=N'{1}', rpm={2}, KW={3}, hp={4}, Speed={5}, Etta={6}, CosPhi={7}, _IN={8}, IS_IN={9}, Mass={10} WHERE type=N'{11}' AND Speed={12} AND Frame=N'{13}' AND KW={14}", param);
+			SqlString = string.Format(CultureInfo.InvariantCulture, "UPDATE Motors SET Frame=N'{0}', type=N'{1}', rpm={2}, KW={3}, hp={4}, Speed={5}, Etta={6}, CosPhi={7}, _IN={8}, IS_IN={9}, Mass={10} WHERE type=N'{11}' AND Speed={12} AND Frame=N'{13}' AND KW={14}", param);
 			SqlQuery.ExecuteNonQuery(SqlString);
 		}
 
@@ -265,7 +266,7 @@ namespace PumpDLL
 			
 			// PNmin is divided by 1000 because the KW column holds kilowatts. MIN over no matching
 			// rows gives DBNull, which is why that case is checked next.
-			SqlString = string.Format("SELECT Min(KW) FROM Motors WHERE type=N'{0}' AND rpm={1} AND KW>={2}", SqlText(type), speed, PNmin / 1000);
+			SqlString = string.Format(CultureInfo.InvariantCulture, "SELECT Min(KW) FROM Motors WHERE type=N'{0}' AND rpm={1} AND KW>={2}", SqlText(type), speed, PNmin / 1000);
 			result = SqlQuery.ExecuteObject(SqlString);
 			if (result == System.DBNull.Value)
 				selectedMotor = null;
@@ -274,7 +275,7 @@ namespace PumpDLL
 				// rows share that KW, the last one read is the one returned.
 				KW = (float) (double) result;
 				selectedMotor = new sMotor();
-				SqlString = string.Format("SELECT * FROM Motors WHERE type=N'{0}' AND rpm={1} AND KW={2}", SqlText(type), speed, KW);
+				SqlString = string.Format(CultureInfo.InvariantCulture, "SELECT * FROM Motors WHERE type=N'{0}' AND rpm={1} AND KW={2}", SqlText(type), speed, KW);
 				reader = SqlQuery.ExecuteReader(SqlString);
 				while (reader.Read()) {
 					selectedMotor.CosPhi = (float) (double) reader["CosPhi"];
@@ -317,7 +318,7 @@ namespace PumpDLL
 			if (AreaClassification == "Safe Area") {
 				
 				// A safe area reads from the separate MotorSafeArea table, with no type filter.
-				SqlString = string.Format("SELECT KW FROM MotorSafeArea WHERE rpm={0} AND KW>={1}", Speed, PBHP / 1000);
+				SqlString = string.Format(CultureInfo.InvariantCulture, "SELECT KW FROM MotorSafeArea WHERE rpm={0} AND KW>={1}", Speed, PBHP / 1000);
 				reader2 = SqlQuery.ExecuteReader(SqlString);
 				while (reader2.Read()) {
 					// Each rating is converted from kW back into the user's power unit and shown
@@ -342,7 +343,7 @@ namespace PumpDLL
 				if (type == "EExde II T4")
 					type = "EExd EExde II";
 				
-				SqlString = string.Format("SELECT KW FROM Motors WHERE type=N'{0}' AND rpm={1} AND KW>={2}", SqlText(type), Speed, PBHP / 1000);
+				SqlString = string.Format(CultureInfo.InvariantCulture, "SELECT KW FROM Motors WHERE type=N'{0}' AND rpm={1} AND KW>={2}", SqlText(type), Speed, PBHP / 1000);
 				reader = SqlQuery.ExecuteReader(SqlString);
 				while (reader.Read()) {
 					comboBox.Items.Add(Maths.FormatedString(Conversion.BackConvert(((float) (double) reader["KW"]), DefaultUnits.Power), 2) + " " + DefaultUnits.Power);

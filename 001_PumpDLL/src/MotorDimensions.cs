@@ -4,6 +4,7 @@ using System.Runtime;
 using UtilityDLL;
 using System.Data.Common;
 using System.Data.SqlServerCe;
+using System.Globalization;
 
 namespace PumpDLL
 {
@@ -273,7 +274,7 @@ namespace PumpDLL
 			// Values are positional in CreateTable's column order: type, Frame, Pole2 to Pole8,
 			// FlangeSize, then the numeric dimensions.
 			param = new object[13]{SqlText(motorDim.type), SqlText(motorDim.Frame), pole2temp, pole4temp, pole6temp, pole8temp, SqlText(motorDim.FlangeSize), motorDim.a, motorDim.b, motorDim.f, motorDim.k, motorDim.p, motorDim.PhiD};
-			SqlString = string.Format("INSERT INTO MotorDimensions VALUES(N'{0}', N'{1}', {2}, {3}, {4}, {5}, N'{6}', {7}, {8}, {9}, {10}, {11}, {12})", param);
+			SqlString = string.Format(CultureInfo.InvariantCulture, "INSERT INTO MotorDimensions VALUES(N'{0}', N'{1}', {2}, {3}, {4}, {5}, N'{6}', {7}, {8}, {9}, {10}, {11}, {12})", param);
 			SqlQuery.ExecuteNonQuery(SqlString);
 		}
 
@@ -363,7 +364,7 @@ namespace PumpDLL
 			                       motorDim.f, motorDim.k, motorDim.p, motorDim.PhiD, SqlText(type), SqlText(Frame), pole2tempold, pole4tempold, pole6tempold, pole8tempold};
 
 			string SqlString = null;
-			SqlString = string.Format("UPDATE MotorDimensions SET type=N'{0}', Frame=N'{1}', Pole2={2}, Pole4={3}, Pole6={4}, Pole8={5}, FlangeSize=N'{6}', a={7}, b={8}, f={9}, k={10}, p={11}, PhiD={12} WHERE type=N'{13}' AND Frame=N'{14}' AND Pole2={15} AND Pole4={16} AND Pole6={17} AND Pole8={18}",
+			SqlString = string.Format(CultureInfo.InvariantCulture, "UPDATE MotorDimensions SET type=N'{0}', Frame=N'{1}', Pole2={2}, Pole4={3}, Pole6={4}, Pole8={5}, FlangeSize=N'{6}', a={7}, b={8}, f={9}, k={10}, p={11}, PhiD={12} WHERE type=N'{13}' AND Frame=N'{14}' AND Pole2={15} AND Pole4={16} AND Pole6={17} AND Pole8={18}",
 			                          param);
 			SqlQuery.ExecuteNonQuery(SqlString);
 		}

@@ -3,6 +3,7 @@ using System.Data.SqlServerCe;
 using System.Windows.Forms;
 using System.Drawing;
 using UtilityDLL;
+using System.Globalization;
 
 namespace PumpDLL
 {
@@ -73,7 +74,7 @@ namespace PumpDLL
             MotorSafeArea = new sMotorSafeArea();
             // KW is compared for exact equality, so the value passed must be the same float that
             // was stored.
-            SQL = string.Format("SELECT * FROM MotorSafeArea WHERE speed={0} AND Frame=N'{1}' AND KW={2}", Speed, SqlText.Escape(Frame), KW);
+            SQL = string.Format(CultureInfo.InvariantCulture, "SELECT * FROM MotorSafeArea WHERE speed={0} AND Frame=N'{1}' AND KW={2}", Speed, SqlText.Escape(Frame), KW);
             rs = SqlQuery.ExecuteReader(SQL);
             while (rs.Read() == true)
             {
@@ -157,7 +158,7 @@ namespace PumpDLL
             bool available;
             string SQL = null;
 
-            SQL = string.Format("SELECT COUNT(*) FROM MotorSafeArea WHERE Speed={0} AND Frame=N'{1}' AND KW={2}", Speed, SqlText.Escape(Frame), KW);
+            SQL = string.Format(CultureInfo.InvariantCulture, "SELECT COUNT(*) FROM MotorSafeArea WHERE Speed={0} AND Frame=N'{1}' AND KW={2}", Speed, SqlText.Escape(Frame), KW);
             int count = SqlQuery.ExecuteInt(SQL);
             if (count > 0)
             {
@@ -179,7 +180,7 @@ namespace PumpDLL
         {
             string SQL = null;
 
-            SQL = string.Format("INSERT INTO MotorSafeArea VALUES(N'{0}', {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11})",
+            SQL = string.Format(CultureInfo.InvariantCulture, "INSERT INTO MotorSafeArea VALUES(N'{0}', {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11})",
                SqlText.Escape(safeArea.Frame),
                 safeArea.rpm,
                 safeArea.KW,
@@ -225,7 +226,7 @@ namespace PumpDLL
         {
             string SQL = null;
 
-            SQL = string.Format("DELETE FROM MotorSafeArea WHERE Speed={0} AND Frame=N'{1}' AND KW={2}", Speed, SqlText.Escape(Frame), KW);
+            SQL = string.Format(CultureInfo.InvariantCulture, "DELETE FROM MotorSafeArea WHERE Speed={0} AND Frame=N'{1}' AND KW={2}", Speed, SqlText.Escape(Frame), KW);
             SqlQuery.ExecuteNonQuery(SQL);
         }
 
@@ -238,7 +239,7 @@ namespace PumpDLL
         {
             string SQL = null;
 
-            SQL = string.Format("UPDATE MotorSafeArea SET Frame=N'{0}', KW={1}, hp={2}, Speed={3}, Ett={4}, Etta={5}, CosPhi={6}, _IN={7}, IS_IN={8}, Mass={9}, NoiseData={10} WHERE Speed={11} AND Frame=N'{12}' AND KW={13}",
+            SQL = string.Format(CultureInfo.InvariantCulture, "UPDATE MotorSafeArea SET Frame=N'{0}', KW={1}, hp={2}, Speed={3}, Ett={4}, Etta={5}, CosPhi={6}, _IN={7}, IS_IN={8}, Mass={9}, NoiseData={10} WHERE Speed={11} AND Frame=N'{12}' AND KW={13}",
                 SqlText.Escape(safeArea.Frame),
                 safeArea.KW,
                 safeArea.hp,
@@ -289,7 +290,7 @@ namespace PumpDLL
 
             // PNmin is divided by 1000 before comparing with KW, e.g. 5500 becomes 5.5, so a 5.5
             // KW row qualifies and a 4 KW row does not. The filter uses the rpm column, not Speed.
-            SQL = String.Format("SELECT Min(KW) FROM MotorSafeArea WHERE rpm={0} AND KW>={1}", speed, (float)(PNmin / 1000d));
+            SQL = String.Format(CultureInfo.InvariantCulture, "SELECT Min(KW) FROM MotorSafeArea WHERE rpm={0} AND KW>={1}", speed, (float)(PNmin / 1000d));
             value = SqlQuery.ExecuteObject(SQL);
             // MIN over no rows yields NULL, which arrives as DBNull rather than as a null
             // reference.
@@ -303,7 +304,7 @@ namespace PumpDLL
                 data = new sMotorSafeArea();
                 // Fetches the full row for the chosen KW. If more than one row shares that rpm and
                 // KW, the last one read is returned.
-                SQL = String.Format("SELECT * FROM MotorSafeArea WHERE rpm={0} AND KW={1}", speed, KW);
+                SQL = String.Format(CultureInfo.InvariantCulture, "SELECT * FROM MotorSafeArea WHERE rpm={0} AND KW={1}", speed, KW);
                 rs = SqlQuery.ExecuteReader(SQL);
                 while (rs.Read() == true)
                 {
@@ -669,7 +670,7 @@ namespace PumpDLL
             {
                 _Pole8 = 1;
             }
-            SQL = string.Format("INSERT INTO MotorSafeAreaDimensions VALUES(N'{0}', {1}, {2}, {3}, {4}, N'{5}', {6}, {7}, {8}, {9}, {10}, {11})",
+            SQL = string.Format(CultureInfo.InvariantCulture, "INSERT INTO MotorSafeAreaDimensions VALUES(N'{0}', {1}, {2}, {3}, {4}, N'{5}', {6}, {7}, {8}, {9}, {10}, {11})",
                SqlText.Escape(safeAreaDim.Frame),
                 _Pole2,
                 _Pole4,
@@ -795,7 +796,7 @@ namespace PumpDLL
                 _Pole8_ = 1;
             }
 
-            SQL = string.Format("UPDATE MotorSafeAreaDimensions SET Frame=N'{0}', Pole2={1}, Pole4={2}, Pole6={3}, Pole8={4}, FlangeSize=N'{5}', a={6}, b={7}, f={8}, k={9}, p={10}, PhiD={11} WHERE Frame=N'{12}' AND Pole2={13} AND Pole4={14} AND Pole6={15} AND Pole8={16}",
+            SQL = string.Format(CultureInfo.InvariantCulture, "UPDATE MotorSafeAreaDimensions SET Frame=N'{0}', Pole2={1}, Pole4={2}, Pole6={3}, Pole8={4}, FlangeSize=N'{5}', a={6}, b={7}, f={8}, k={9}, p={10}, PhiD={11} WHERE Frame=N'{12}' AND Pole2={13} AND Pole4={14} AND Pole6={15} AND Pole8={16}",
                 SqlText.Escape(safeAreaDim.Frame),
                 _Pole2_,
                 _Pole4_,
@@ -956,7 +957,7 @@ namespace PumpDLL
         {
             string SQL = null;
 
-            SQL = string.Format("INSERT INTO Couplings VALUES({0}, {1}, {2}, {3}, {4}, {5}, {6})",
+            SQL = string.Format(CultureInfo.InvariantCulture, "INSERT INTO Couplings VALUES({0}, {1}, {2}, {3}, {4}, {5}, {6})",
                 coupling.size,
                 coupling.TkN,
                 coupling.MotorSideBoreDia,
@@ -996,7 +997,7 @@ namespace PumpDLL
         {
             string SQL = null;
 
-            SQL = string.Format("UPDATE Couplings SET Size={0}, TkN={1}, MotorSideBoreDia={2}, PumpSideBoreDia={3}, SpacerLZ={4}, SpacerBetweenShaft={5}, Weight={6} WHERE Size={7}",
+            SQL = string.Format(CultureInfo.InvariantCulture, "UPDATE Couplings SET Size={0}, TkN={1}, MotorSideBoreDia={2}, PumpSideBoreDia={3}, SpacerLZ={4}, SpacerBetweenShaft={5}, Weight={6} WHERE Size={7}",
                 coupling.size,
                 coupling.TkN,
                 coupling.MotorSideBoreDia,
@@ -1046,8 +1047,8 @@ namespace PumpDLL
 
         /// <summary>
         /// Chooses the coupling whose bores are both at least the requested diameters and whose
-        /// total oversize is smallest. For a request of 40 motor side and 30 pump side, a 42/35
-        /// coupling scores 2 + 5 = 7 and beats a 45/30 one scoring 5.
+        /// total oversize is smallest. For a request of 40 motor side and 30 pump side, a 45/30
+        /// coupling scores 5 + 0 = 5 and beats a 42/35 one scoring 7. Returns null when none fits.
         /// </summary>
         public static sCoupling SelectCoupling(int motorSide, int pumpSide)
         {
@@ -1055,7 +1056,7 @@ namespace PumpDLL
             sCoupling[] Couplings = null;
             int diffSum;
             int bestDiffSum;
-            int bestIndex = 0;
+            int bestIndex = -1;
 
             // Start value far above any realistic oversize sum so the first fitting coupling
             // always replaces it.
@@ -1084,8 +1085,11 @@ namespace PumpDLL
             }
 
 
-            // When no coupling fits, bestIndex is still 0 and the first coupling by Size is
-            // returned. An empty table makes index 0 out of range and throws.
+            // When no coupling fits, bestIndex is still -1.
+            if (bestIndex == -1)
+            {
+                return null;
+            }
             return Couplings[bestIndex];
         }
         

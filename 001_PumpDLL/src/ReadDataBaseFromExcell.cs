@@ -1835,7 +1835,10 @@ namespace PumpDLL
             // An empty file returns right after the type's existing rows were deleted, so the type
             // ends with no drivers at all.
             if (header == null)
+            {
+                Sreader.Close();
                 return;
+            }
 
             headerItems = ReadDataBaseFromExcell.GetSeperatedItems(header);
 

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using UtilityDLL;
 using System.Data.SqlServerCe;
+using System.Globalization;
 
 namespace PumpDLL
 {
@@ -74,7 +75,7 @@ namespace PumpDLL
             tech = new sTechnicalSEW();
 
             sqlQuery =
-            string.Format("SELECT * FROM TechnicalSEW " +
+            string.Format(CultureInfo.InvariantCulture, "SELECT * FROM TechnicalSEW " +
                 "WHERE Model=N'{0}' " +
                 "AND speed={1} " +
                 "AND P2>{2}",

@@ -1764,9 +1764,7 @@ namespace PumpDLL
 
                         if (Maths.IsFloat(words[0]))
                         {
-                            PN = float.Parse(words[0]);
-
-                            PN = Conversion.Convert(PN, words[1]);
+                            PN = Conversion.Convert(float.Parse(words[0]), words[1]);
                             PN = float.Parse(Maths.FormatedString(PN, 2));
                             PN = (float)(PN * 1000);
                         }

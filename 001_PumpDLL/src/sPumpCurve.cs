@@ -2,6 +2,7 @@ using System;
 using UtilityDLL;
 using System.Data.SqlServerCe;
 using System.Drawing;
+using System.Globalization;
 
 namespace PumpDLL
 {
@@ -21,7 +22,7 @@ namespace PumpDLL
 			s = "";
 			for(int j=min;j<=max;j++)
 			{
-				s = s + ar[j].ToString();
+				s = s + ar[j].ToString(CultureInfo.InvariantCulture);
 				if(j!=max)
 					s = s + ", ";			
 			}
@@ -38,7 +39,7 @@ namespace PumpDLL
 			s = "";
 			for(int j=min;j<=max;j++)
 			{
-				s = s + String.Format("{0}{1}={2}", filed, j, ar[j]);
+				s = s + String.Format(CultureInfo.InvariantCulture, "{0}{1}={2}", filed, j, ar[j]);
 				if(j!=max)
 					s = s + ", ";
 			}
@@ -98,18 +99,18 @@ namespace PumpDLL
 		{
 			string s;
 			s = "";
-			s = s + String.Format("{0}, ", ImpSize);
+			s = s + String.Format(CultureInfo.InvariantCulture, "{0}, ", ImpSize);
 			s = s + SqlInsertCurvesSeries(H, 0, 4) + ", ";
 			s = s + SqlInsertCurvesSeries(Q, 0, 4) + ", ";
 			s = s + SqlInsertCurvesSeries(QNPSH, 0, 9) + ", ";
 			s = s + SqlInsertCurvesSeries(NPSH, 0, 9) + ", ";
-			s = s + String.Format("{0}, ", ImpSizeNPSH);
+			s = s + String.Format(CultureInfo.InvariantCulture, "{0}, ", ImpSizeNPSH);
 			s = s + SqlInsertCurvesSeries(NPSHCoeff, 0, 9) + ", ";
 			s = s + SqlInsertCurvesSeriesZero(0, 4) + ", ";
 			s = s + SqlInsertCurvesSeries(Coeff, 0, 4) + ", ";
-			s = s + String.Format("{0}, ", QBEP);
-			s = s + String.Format("{0}, ", HBEP);
-			s = s + String.Format("{0}, ", BEP);
+			s = s + String.Format(CultureInfo.InvariantCulture, "{0}, ", QBEP);
+			s = s + String.Format(CultureInfo.InvariantCulture, "{0}, ", HBEP);
+			s = s + String.Format(CultureInfo.InvariantCulture, "{0}, ", BEP);
 			s = s + SqlInsertCurvesSeries(QPower, 0, 4) + ", ";
 			s = s + SqlInsertCurvesSeries(Power, 0, 4) + ", ";
 			s = s + SqlInsertCurvesSeries(CoeffPower, 0, 4);
@@ -124,19 +125,19 @@ namespace PumpDLL
 			string s, p;
 			s = null; p = "Curve" + i +"_";
 			s = "";
-			s = s + String.Format(p + "ImpSize={0}, ", ImpSize);
+			s = s + String.Format(CultureInfo.InvariantCulture, p + "ImpSize={0}, ", ImpSize);
 			s = s + SqlUpdateCurvesSeries(p + "H", H, 0, 4) + ", ";
 			s = s + SqlUpdateCurvesSeries(p + "Q", Q, 0, 4) + ", ";
 			s = s + SqlUpdateCurvesSeries(p + "QNPSH", QNPSH, 0, 9) + ", ";
 			s = s + SqlUpdateCurvesSeries(p + "NPSH", NPSH, 0, 9) + ", ";
-			s = s + String.Format(p + "ImpSizeNPSH={0}, ", ImpSizeNPSH);
+			s = s + String.Format(CultureInfo.InvariantCulture, p + "ImpSizeNPSH={0}, ", ImpSizeNPSH);
 			s = s + SqlUpdateCurvesSeries(p + "NPSHCoeff", NPSHCoeff, 0, 9) + ", ";
 			// Efficiency is always stored as zeros and is never read back in SqlReadCurves.
 			s = s + SqlUpdateCurvesSeriesZero(p + "Efficiency", 0, 4) + ", ";
 			s = s + SqlUpdateCurvesSeries(p + "Coeff", Coeff, 0, 4) + ", ";
-			s = s + String.Format(p + "QBEP={0}, ", QBEP);
-			s = s + String.Format(p + "HBEP={0}, ",  HBEP);
-			s = s + String.Format(p + "BEP={0}, ",  BEP);
+			s = s + String.Format(CultureInfo.InvariantCulture, p + "QBEP={0}, ", QBEP);
+			s = s + String.Format(CultureInfo.InvariantCulture, p + "HBEP={0}, ",  HBEP);
+			s = s + String.Format(CultureInfo.InvariantCulture, p + "BEP={0}, ",  BEP);
 			s = s + SqlUpdateCurvesSeries(p + "Qpower", QPower, 0, 4) + ", ";
 			s = s + SqlUpdateCurvesSeries(p + "Power", Power, 0, 4) + ", ";
 			s = s + SqlUpdateCurvesSeries(p + "CoeffPower", CoeffPower, 0, 4);

@@ -39,9 +39,15 @@ namespace UtilityDLL
 
             // ExecuteScalar returns null when the query yields no rows, so the cast throws; the
             // column must be int, not bigint or numeric.
-            int temp = (int) command.ExecuteScalar();
-
-            con.Close();
+            int temp;
+            try
+            {
+                temp = (int) command.ExecuteScalar();
+            }
+            finally
+            {
+                con.Close();
+            }
 
             return temp;
         }

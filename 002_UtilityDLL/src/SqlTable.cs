@@ -60,9 +60,14 @@ namespace UtilityDLL
 
             SqlCeCommand command = null;
             command = new SqlCeCommand(temp, con);
-            command.ExecuteNonQuery();
-
-            con.Close();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
     }
 }

@@ -74,8 +74,9 @@ namespace Uninstall
 		}
 		void Uninstall() 
 		{
-			// Everything is relative to the working directory, so the program must be started from
-			// the install folder or it deletes files from wherever it was launched.
+			// Everything is relative to the working directory, which is set to the folder that
+			// holds Uninstall.exe, so no other folder is touched wherever it was launched from.
+			Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
 			string dir = Directory.GetCurrentDirectory();
 			string [] files = Directory.GetFiles(dir);
 			for (int i=0;i<files.Length;i++) 
