@@ -154,6 +154,9 @@ public class PerformanceTests
         float d = 0.91f;
         Assert.InRange(pump.GetHEnd(60 * d, 44 * d * d, 1), 24f, 25.8f);
         Assert.InRange(pump.GetQEnd(60 * d, 44 * d * d, 1), 89f, 93f);
+        // For a viscous liquid each curve's end head takes its head factor, as the spec shows.
+        sPumpSpec viscous = pump.GetPumpSpec(new sPumpSelector { Q = 60 * d, H = 44 * d * d, bViscosity = true, viscosity = 200 });
+        Assert.Equal(viscous.HEnd, pump.GetHEnd(60 * d, 44 * d * d, 200), 2);
     }
 
     [Fact]

@@ -226,6 +226,8 @@ namespace PumpDLL
                 System.Drawing.Pen pn = new Pen(Color.FromArgb(255, 0, 0, 0), (float)(1.5 * Width / 720.0));
 
                 PumpTab[k].Draw(g, br, pn, qMax, hMax, hMin, Width, Height, x, y, false, viscosity);
+                br.Dispose();
+                pn.Dispose();
 
             }
 
@@ -235,6 +237,7 @@ namespace PumpDLL
             // Covers a strip left of the chart with background to hide curve overflow. The strip
             // is 5 px wide at a width of 720.
             g.FillRectangle(bbk, x - Width * 5 / 720, y, Width * 5 / 720 - 1, Height);
+            bbk.Dispose();
 
             // The grid is drawn after the curves and before the names, so names stay on top.
             DrawLogDiagrams(g, bmp, qMax, hMin, hMax, x, y, Width, Height, bk);
