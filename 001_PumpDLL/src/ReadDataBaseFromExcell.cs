@@ -18,8 +18,7 @@ namespace PumpDLL
         /// </summary>
         private static string GetFirst(string text)
         {
-            string Result = text.Split(' ')[0];
-            return Result;
+            return text.Split(' ')[0];
         }
 
         /// <summary>
@@ -93,28 +92,28 @@ namespace PumpDLL
         {
             int f;
             sPump sp = null;
-            int m, q;
+            int model1, model2;
              // int.Parse throws on an empty cell or on a decimal such as "12.5". The exception
              // escapes, so the remaining rows are not checked.
-             m = int.Parse(m1);
-             q = int.Parse(m2);
-            int s, x;
-             s = int.Parse(s1);
-             x = int.Parse(s2);
+             model1 = int.Parse(m1);
+             model2 = int.Parse(m2);
+            int size1, size2;
+             size1 = int.Parse(s1);
+             size2 = int.Parse(s2);
             // The same type, speed, models and suffix are passed to IsAvailable, GetDetails and
             // Update, so all three refer to the same stored pump.
-            if (Pumps.IsAvailable(type, speed, m, q, suffix) == false)
-                MessageBox.Show(GetPumpName(type, m, q, suffix, speed) + " is not available");
+            if (Pumps.IsAvailable(type, speed, model1, model2, suffix) == false)
+                MessageBox.Show(GetPumpName(type, model1, model2, suffix, speed) + " is not available");
             else
             {
                 
 
                 // The sizes are written and saved before the curve scan. A pump with bad curve
                 // data is still updated, and the messages that follow are warnings only.
-                sp = Pumps.GetDetails(type, speed, m, q, suffix);
-                sp.size1 = s;
-                sp.size2 = x;
-                Pumps.Update(type, speed, m, q, suffix,sp);
+                sp = Pumps.GetDetails(type, speed, model1, model2, suffix);
+                sp.size1 = size1;
+                sp.size2 = size2;
+                Pumps.Update(type, speed, model1, model2, suffix,sp);
                 
                 // Always scans exactly five curves, so pumpCurves must hold at least five entries.
                 for (f = 0; f < 5; f++)
@@ -124,11 +123,9 @@ namespace PumpDLL
                         continue;
                     if(sp.pumpCurves[f].ImpSize == 0)
                     {
-                        int t;
-                        t = f;
                         // The curve number shown is the zero-based loop index, so the first curve
                         // is reported as "curve:0".
-                        MessageBox.Show(GetPumpName(type, m, q, suffix, speed) + " - curve:" + t.ToString() + " has zero Imp");
+                        MessageBox.Show(GetPumpName(type, model1, model2, suffix, speed) + " - curve:" + f.ToString() + " has zero Imp");
                     }
                     // The NPSH check sits last in the loop body, so skipping here affects only
                     // this curve's NPSH impeller check. The head impeller message above has
@@ -137,9 +134,7 @@ namespace PumpDLL
                         continue;
                     if (sp.pumpCurves[f].ImpSizeNPSH == 0)
                     {
-                        int t;
-                        t=f;
-                        MessageBox.Show(GetPumpName(type, m, q, suffix, speed) + " - curve:" + t.ToString() + " has zero NPSH Imp" );
+                        MessageBox.Show(GetPumpName(type, model1, model2, suffix, speed) + " - curve:" + f.ToString() + " has zero NPSH Imp" );
                     } 
                 }
 
@@ -157,13 +152,7 @@ namespace PumpDLL
         private static string GetPumpName(string type, int m1, int m2, string suffix, int speed)
         {
             //-------------------------------------------------------------------
-            string result;
-            int o, m;
-            int x = speed;
-            m = m2;
-            o = m1;
-            result = type + "-" + o.ToString() + "-" + m.ToString() + "-" + suffix + "-" + x.ToString();
-            return result;
+            return type + "-" + m1.ToString() + "-" + m2.ToString() + "-" + suffix + "-" + speed.ToString();
         }
 
         /// <summary>
@@ -313,51 +302,19 @@ namespace PumpDLL
                 m.Frame = Items[i];
                 i = i + 1;
                 //----------------
-                bool flag2 = Items[i] == "1";
-                i = i + 1; ;
-                if (flag2)
-                {
-                    m.Pole2 = true;
-                }
-                else
-                {
-                    m.Pole2 = false;
-                }
+                m.Pole2 = Items[i] == "1";
+                i = i + 1;
                 //----------------
-                bool flag4 = Items[i] == "1";
-                i = i + 1; ;
-                if (flag4)
-                {
-                    m.Pole4 = true;
-                }
-                else
-                {
-                    m.Pole4 = false;
-                }
+                m.Pole4 = Items[i] == "1";
+                i = i + 1;
                 //-----------------------------
-                bool flag6 = Items[i] == "1";
-                i = i + 1; ;
-                if (flag6)
-                {
-                    m.Pole6 = true;
-                }
-                else
-                {
-                    m.Pole6 = false;
-                }
+                m.Pole6 = Items[i] == "1";
+                i = i + 1;
                 //--------------------------
                 if (Pole8 == true)
                 {
-                    bool flag8 = Items[i] == "1";
-                    i = i + 1; ;
-                    if (flag8)
-                    {
-                        m.Pole8 = true;
-                    }
-                    else
-                    {
-                        m.Pole8 = false;
-                    }
+                    m.Pole8 = Items[i] == "1";
+                    i = i + 1;
                 }
                 //------------------------------------------
                 if (FlangeSize == true)
@@ -494,49 +451,17 @@ namespace PumpDLL
                 m.Frame = Items[i];
                 i = i + 1;
                 //----------------
-                bool flag2 = Items[i] == "1";
-                i = i + 1;;
-                if (flag2)
-                {
-                    m.Pole2 = true;
-                }
-                else
-                {
-                    m.Pole2 = false;
-                }
+                m.Pole2 = Items[i] == "1";
+                i = i + 1;
                 //----------------
-                bool flag4 = Items[i] == "1";
-                i = i + 1;;
-                if (flag4)
-                {
-                    m.Pole4 = true;
-                }
-                else
-                {
-                    m.Pole4 = false;
-                }
+                m.Pole4 = Items[i] == "1";
+                i = i + 1;
                 //-----------------------------
-                bool flag6 = Items[i] == "1";
-                i = i + 1;;
-                if (flag6)
-                {
-                    m.Pole6 = true;
-                }
-                else
-                {
-                    m.Pole6 = false;
-                }
+                m.Pole6 = Items[i] == "1";
+                i = i + 1;
                 //-------------------------
-                bool flag8 = Items[i] == "1";
-                i = i + 1;;
-                if (flag8)
-                {
-                    m.Pole8 = true;
-                }
-                else
-                {
-                    m.Pole8 = false;
-                }
+                m.Pole8 = Items[i] == "1";
+                i = i + 1;
                 //----------------------------------
                 m.FlangeSize = Items[i];
                 i = i + 1;
@@ -662,192 +587,56 @@ namespace PumpDLL
                 cor.Formula = Items[i];
                 i = i + 1;
                 //--------------------------
-                bool flagI1 = Items[i] == "1";
-                i = i + 1;;
-                if (flagI1)
-                {
-                    cor.I1 = true;
-                }
-                else
-                {
-                    cor.I1 = false;
-                }
+                cor.I1 = Items[i] == "1";
+                i = i + 1;
                 //------------------------------------
-                bool flagI2 = Items[i] == "1";
-                i = i + 1;;
-                if (flagI2)
-                {
-                    cor.I2 = true;
-                }
-                else
-                {
-                    cor.I2 = false;
-                }
+                cor.I2 = Items[i] == "1";
+                i = i + 1;
                 //----------------------------------
-                bool flagS1 = Items[i] == "1";
-                i = i + 1;;
-                if (flagS1)
-                {
-                    cor.S1 = true;
-                }
-                else
-                {
-                    cor.S1 = false;
-                }
+                cor.S1 = Items[i] == "1";
+                i = i + 1;
                 //----------------------------------
-                bool flagS3 = Items[i] == "1";
-                i = i + 1;;
-                if (flagS3)
-                {
-                    cor.S3 = true;
-                }
-                else
-                {
-                    cor.S3 = false;
-                }
+                cor.S3 = Items[i] == "1";
+                i = i + 1;
                 //-------------------------------
-                bool flagS4 = Items[i] == "1";
-                i = i + 1;;
-                if (flagS4)
-                {
-                    cor.S4 = true;
-                }
-                else
-                {
-                    cor.S4 = false;
-                }
+                cor.S4 = Items[i] == "1";
+                i = i + 1;
                 //------------------------------
-                bool flagS5 = Items[i] == "1";
-                i = i + 1;;
-                if (flagS5)
-                {
-                    cor.S5 = true;
-                }
-                else
-                {
-                    cor.S5 = false;
-                }
+                cor.S5 = Items[i] == "1";
+                i = i + 1;
                 //--------------------------
-                bool flagS6 = Items[i] == "1";
-                i = i + 1;;
-                if (flagS6)
-                {
-                    cor.S6 = true;
-                }
-                else
-                {
-                    cor.S6 = false;
-                }
+                cor.S6 = Items[i] == "1";
+                i = i + 1;
                 //-------------------------------
-                bool flagS8 = Items[i] == "1";
-                i = i + 1;;
-                if (flagS8)
-                {
-                    cor.S8 = true;
-                }
-                else
-                {
-                    cor.S8 = false;
-                }
+                cor.S8 = Items[i] == "1";
+                i = i + 1;
                 //-----------------------------
-                bool flagC6 = Items[i] == "1";
-                i = i + 1;;
-                if (flagC6)
-                {
-                    cor.C6 = true;
-                }
-                else
-                {
-                    cor.C6 = false;
-                }
+                cor.C6 = Items[i] == "1";
+                i = i + 1;
                 //-----------------------------
-                bool flagA7 = Items[i] == "1";
-                i = i + 1;;
-                if (flagA7)
-                {
-                    cor.A7 = true;
-                }
-                else
-                {
-                    cor.A7 = false;
-                }
+                cor.A7 = Items[i] == "1";
+                i = i + 1;
                 //---------------------------
-                bool flagA8 = Items[i] == "1";
-                i = i + 1;;
-                if (flagA8)
-                {
-                    cor.A8 = true;
-                }
-                else
-                {
-                    cor.A8 = false;
-                }
+                cor.A8 = Items[i] == "1";
+                i = i + 1;
                 //--------------------------------
-                bool flagD1 = Items[i] == "1";
-                i = i + 1;;
-                if (flagD1)
-                {
-                    cor.D1 = true;
-                }
-                else
-                {
-                    cor.D1 = false;
-                }
+                cor.D1 = Items[i] == "1";
+                i = i + 1;
                 //--------------------------
-                bool flagD2 = Items[i] == "1";
-                i = i + 1;;
-                if (flagD2)
-                {
-                    cor.D2 = true;
-                }
-                else
-                {
-                    cor.D2 = false;
-                }
+                cor.D2 = Items[i] == "1";
+                i = i + 1;
                 //--------------------------
-                bool flagR1 = Items[i] == "1";
-                i = i + 1;;
-                if (flagR1)
-                {
-                    cor.R1 = true;
-                }
-                else
-                {
-                    cor.R1 = false;
-                }
+                cor.R1 = Items[i] == "1";
+                i = i + 1;
                 //--------------------------
-                bool flagP1 = Items[i] == "1";
-                i = i + 1;;
-                if (flagP1)
-                {
-                    cor.P1 = true;
-                }
-                else
-                {
-                    cor.P1 = false;
-                }
+                cor.P1 = Items[i] == "1";
+                i = i + 1;
                 //------------------------------
-                bool flagP2 = Items[i] == "1";
-                i = i + 1;;
-                if (flagP2)
-                {
-                    cor.P2 = true;
-                }
-                else
-                {
-                    cor.P2 = false;
-                }
+                cor.P2 = Items[i] == "1";
+                i = i + 1;
                 //------------------------------
-                bool flagT1 = Items[i] == "1";
-                i = i + 1;;
-                if (flagT1)
-                {
-                    cor.T1 = true;
-                }
-                else
-                {
-                    cor.T1 = false;
-                }
+                cor.T1 = Items[i] == "1";
+                i = i + 1;
                 //-------------------------------------------------------------------------------
                 CorrosionResistance.Add(cor);
             }
@@ -1862,7 +1651,7 @@ namespace PumpDLL
                     // Blank cells are skipped after the record is built, so only cells with text
                     // reach the table.
                     if (Items[i] == "")
-                        continue; ;
+                        continue;
                     //-------------------------------------
                     MotorDrivers.Add(d);
                 }
@@ -2175,8 +1964,8 @@ namespace PumpDLL
             string[] items;
             sPump p960, p1450, p2900;
             string suffix;
-            int speed;
-            int model1, model2, redundant;
+            int newModel1;
+            int model1, model2, newModel2;
             string text;
             //-------------------------------
             //------------------------------------------------
@@ -2215,11 +2004,9 @@ namespace PumpDLL
                 i = i + 1;
                 model2 = int.Parse(items[i]);
                 i = i + 1;
-                // The value read here is later stored as model1 of the new pump, not as a speed.
-                // The speed comes from the flag columns.
-                speed = int.Parse(items[i]);
+                newModel1 = int.Parse(items[i]);
                 i = i + 1;
-                redundant = int.Parse(items[i]);
+                newModel2 = int.Parse(items[i]);
                 i = i + 1;
                 suffix = items[i];
                 i = i + 1;
@@ -2241,8 +2028,8 @@ namespace PumpDLL
                     // added as a new pump, so its curves carry over unchanged.
                     p960 = Pumps.GetDetails("OH1", ss, model1, model2, "");
                     p960.type = type;
-                    p960.model1 = speed;
-                    p960.model2 = redundant;
+                    p960.model1 = newModel1;
+                    p960.model2 = newModel2;
                     p960.suffix = suffix;
                     Pumps.Add(p960);
                 }
@@ -2252,8 +2039,8 @@ namespace PumpDLL
                     int ss = 1450;
                     p1450 = Pumps.GetDetails("OH1", ss, model1, model2, "");
                     p1450.type = type;
-                    p1450.model1 = speed;
-                    p1450.model2 = redundant;
+                    p1450.model1 = newModel1;
+                    p1450.model2 = newModel2;
                     p1450.suffix = suffix;
                     Pumps.Add(p1450);
                 }
@@ -2263,8 +2050,8 @@ namespace PumpDLL
                     int ss = 2900;
                     p2900 = Pumps.GetDetails("OH1", ss, model1, model2, "");
                     p2900.type = type;
-                    p2900.model1 = speed;
-                    p2900.model2 = redundant;
+                    p2900.model1 = newModel1;
+                    p2900.model2 = newModel2;
                     p2900.suffix = suffix;
                     Pumps.Add(p2900);
                 }
