@@ -1606,9 +1606,7 @@ namespace PumpDLL
         /// </summary>
         public float GetA()
         {
-            float a;
-            a = (float)(10.0 / 100);
-            return a;
+            return (float)(10.0 / 100);
         }
 
         /// <summary>
@@ -1900,9 +1898,7 @@ namespace PumpDLL
                 answer.h2 = OH2.h2;
             }
 
-            sPumpDimensionOH sPumpDimensionOHObj;
-            sPumpDimensionOHObj = answer;
-            return sPumpDimensionOHObj;
+            return answer;
         }        
 
         public sTechnicalOH GetTechnicalOH()
@@ -1923,9 +1919,7 @@ namespace PumpDLL
                 answer.BearingSizeMotorSide = OH2.BearingSizeMotorSide;
                 answer.BearingSizePumpSide = OH2.BearingSizePumpSide;
             }
-            sTechnicalOH sTechnicalOHObj;
-            sTechnicalOHObj = answer;
-            return sTechnicalOHObj;
+            return answer;
         }
 
         /// <summary>
@@ -2146,90 +2140,90 @@ namespace PumpDLL
                 w6 = float.Parse(pumpWeight.H6000);
             }
 
-            float h1;
-            float h2;
+            float wBelow;
+            float hBelow;
 
-            h2 = 0;
-            h1 = 0;
+            hBelow = 0;
+            wBelow = 0;
 
             if ((w6 != 0) && (Hm >= 6000))
             {
-                h2 = 6000;
-                h1 = w6;
+                hBelow = 6000;
+                wBelow = w6;
             }
 
             else if ((w5 != 0) && (Hm >= 5000))
             {
-                h2 = 5000;
-                h1 = w5;
+                hBelow = 5000;
+                wBelow = w5;
             }
 
             else if ((w4 != 0) && (Hm >= 4000))
             {
-                h2 = 4000;
-                h1 = w4;
+                hBelow = 4000;
+                wBelow = w4;
             }
 
             else if ((w3 != 0) && (Hm >= 3000))
             {
-                h2 = 3000;
-                h1 = w3;
+                hBelow = 3000;
+                wBelow = w3;
             }
 
             else if ((w2 != 0) && (Hm >= 2000))
             {
-                h2 = 2000;
-                h1 = w2;
+                hBelow = 2000;
+                wBelow = w2;
             }
 
             else if ((w1 != 0) && (Hm >= 1000))
             {
-                h2 = 1000;
-                h1 = w1;
+                hBelow = 1000;
+                wBelow = w1;
             }
 
-            float h3;
-            float h4;
+            float hAbove;
+            float wAbove;
 
-            h3 = 0;
-            h4 = 0;
+            hAbove = 0;
+            wAbove = 0;
             if (w1 != 0 && Hm < 1000)
             {
-                h3 = 1000;
-                h4 = w1;
+                hAbove = 1000;
+                wAbove = w1;
             }
 
             else if (w2 != 0 && Hm < 2000)
             {
-                h3 = 2000;
-                h4 = w2;
+                hAbove = 2000;
+                wAbove = w2;
             }
 
             else if (w3 != 0 && Hm < 3000)
             {
-                h3 = 3000;
-                h4 = w3;
+                hAbove = 3000;
+                wAbove = w3;
             }
 
             else if (w4 != 0 && Hm < 4000)
             {
-                h3 = 4000;
-                h4 = w4;
+                hAbove = 4000;
+                wAbove = w4;
             }
 
             else if (w5 != 0 && Hm < 5000)
             {
-                h3 = 5000;
-                h4 = w5;
+                hAbove = 5000;
+                wAbove = w5;
             }
 
             else if (w6 != 0 && Hm < 6000)
             {
-                h3 = 6000;
-                h4 = w6;
+                hAbove = 6000;
+                wAbove = w6;
             }
 
-            if (h4 == 0)
+            if (wAbove == 0)
             {
                 float x1;
                 float x2;
@@ -2311,8 +2305,8 @@ namespace PumpDLL
             }
 
             float coeff;
-            coeff = (float)((Hm - h2) / (h3 - h2));
-            answer = (float)(h1 * (1 - coeff) + h4 * coeff);
+            coeff = (float)((Hm - hBelow) / (hAbove - hBelow));
+            answer = (float)(wBelow * (1 - coeff) + wAbove * coeff);
             return answer;
         }
 
