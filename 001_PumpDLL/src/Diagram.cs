@@ -32,21 +32,21 @@ namespace PumpDLL
             }
             return b;
         }
-        static void DrawLineX(Bitmap g, int x1, int x2, int y, Color bk)
+        static void DrawLineX(Bitmap bmp, int x1, int x2, int y, Color bk)
         {
             // Rows or columns past the bitmap edge are skipped. Negative coordinates are not
             // checked.
-            if (y >= g.Height) return;
+            if (y >= bmp.Height) return;
 
             for (int x = x1; x <= x2; x++)
-                SetPixel(g, x, y, bk);
+                SetPixel(bmp, x, y, bk);
         }
-        static void DrawLineY(Bitmap g, int x, int y1, int y2, Color bk)
+        static void DrawLineY(Bitmap bmp, int x, int y1, int y2, Color bk)
         {
-            if (x >= g.Width) return;
+            if (x >= bmp.Width) return;
 
             for (int y = y1; y <= y2; y++)
-                SetPixel(g, x, y, bk);
+                SetPixel(bmp, x, y, bk);
         }
         /// <summary>
         /// Pixels matching the background become grey and all others white, which draws a

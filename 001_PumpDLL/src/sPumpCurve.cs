@@ -33,13 +33,13 @@ namespace PumpDLL
 		/// Produces "fieldN=value" pairs, where N is the array index, so the column names must be
 		/// the prefix followed by 0..max.
 		/// </summary>
-		private string SqlUpdateCurvesSeries(string filed, float[] ar, int min, int max)
+		private string SqlUpdateCurvesSeries(string field, float[] ar, int min, int max)
 		{
 			string s;
 			s = "";
 			for(int j=min;j<=max;j++)
 			{
-				s = s + String.Format(CultureInfo.InvariantCulture, "{0}{1}={2}", filed, j, ar[j]);
+				s = s + String.Format(CultureInfo.InvariantCulture, "{0}{1}={2}", field, j, ar[j]);
 				if(j!=max)
 					s = s + ", ";
 			}
@@ -63,13 +63,13 @@ namespace PumpDLL
 			return s;
 		}
 
-		private string SqlUpdateCurvesSeriesZero(string filed, int min, int max)
+		private string SqlUpdateCurvesSeriesZero(string field, int min, int max)
 		{
 			string s;
 			s = "";
 			for(int j=min;j<=max;j++)
 			{
-				s = s + String.Format("{0}{1}=0", filed, j);
+				s = s + String.Format("{0}{1}=0", field, j);
 				if(j!=max)
 					s = s + ", ";			
 			}
@@ -173,9 +173,8 @@ namespace PumpDLL
 		{
 			PointF [] array = null;
 			int j;
-			PointF [] prayp = null;
-			PointF[] parr = null;
-			parr = null;
+			PointF [] npshPoints = null;
+			PointF[] usedPoints = null;
 			float[] NPSHNCoeff = null;
 
 			array = new PointF[5];
@@ -196,18 +195,18 @@ namespace PumpDLL
 			// This assumes the used points are packed at the front with no empty slots between
 			// them.
 			j=0;
-			prayp = new PointF[10];
+			npshPoints = new PointF[10];
 			for( int k=0; k<10; k++ ) {
-				prayp[k].X = QNPSH[k];
-				prayp[k].Y = NPSH[k];
+				npshPoints[k].X = QNPSH[k];
+				npshPoints[k].Y = NPSH[k];
 				if( QNPSH[k] != 0 || NPSH[k] != 0 )
 					j++;
 			}
 			// The NPSH fit uses only the used points, so the polynomial degree follows the point
 			// count.
-			parr = new PointF[j];
+			usedPoints = new PointF[j];
 			for( int k=0; k<j; k++ )
-				parr[k] = prayp[k];
+				usedPoints[k] = npshPoints[k];
 
 			for( int k=0; k<10; k++ )
 				NPSHCoeff[k] = 0;
@@ -215,8 +214,8 @@ namespace PumpDLL
 			// The coefficients are right-aligned into the ten slots. For example, with 4 points
 			// they fill NPSHCoeff[6..9] and slots 0..5 stay zero. With no points every coefficient
 			// stays zero.
-			if( parr.Length != 0 ) {
-				NPSHNCoeff = Maths.SolveEquation(parr);
+			if( usedPoints.Length != 0 ) {
+				NPSHNCoeff = Maths.SolveEquation(usedPoints);
 				for( int k=0; k<j; k++ )			
 					NPSHCoeff[k + 10 - j] = NPSHNCoeff[k];
 			}
