@@ -109,11 +109,6 @@ namespace PumpDLL
             float[] r = null;
             float[] v = null, c = null;
 
-            v = null;
-            c = null;
-
-            r = null;
-
             n = points.Length;
             v = new float[n * n];
 
@@ -382,19 +377,15 @@ namespace PumpDLL
 
         public static bool IsInt(string s)
         {
-            bool b;
+            bool b = true;
 
-            // This is an assignment, so the branch is always taken and b starts true.
-            if (b = true)
+            try
             {
-                try
-                {
-                    int.Parse(s);
-                }
-                catch (Exception)
-                {
-                    b = false;
-                }
+                int.Parse(s);
+            }
+            catch (Exception)
+            {
+                b = false;
             }
 
             return b;
@@ -402,20 +393,16 @@ namespace PumpDLL
 
         public static bool IsFloat(string s)
         {
-            bool b;
+            bool b = true;
 
-            if (b = true)
+            try
             {
-                try
-                {
-                    // Any value float.Parse accepts counts as valid. The int cast does not reject
-                    // anything.
-                    int x = (int)float.Parse(s);
-                }
-                catch (Exception)
-                {
-                    b = false;
-                }
+                // Any value float.Parse accepts counts as valid.
+                float.Parse(s);
+            }
+            catch (Exception)
+            {
+                b = false;
             }
 
             return b;
