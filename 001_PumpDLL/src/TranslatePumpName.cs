@@ -44,8 +44,8 @@ namespace PumpDLL
             SqlQuery.ExecuteNonQuery(string.Format("DELETE FROM TranslatePumpName WHERE type=N'{0}'",
                 Escape(type)));
 
-            string directory = @"C:\Users\User1\Desktop\corrosion.txt";
-            StreamReader sr = new StreamReader(directory, Encoding.UTF8);
+            string fileName = @"C:\Users\User1\Desktop\corrosion.txt";
+            StreamReader sr = new StreamReader(fileName, Encoding.UTF8);
             string s = null;
             string[] read = null;
             string query = null;
@@ -104,8 +104,7 @@ namespace PumpDLL
                 if (Prefix != "")
                     newName += "-" + Prefix;
 
-                int speedTemp = speed;
-                newName += "-" + speedTemp;
+                newName += "-" + speed;
             }
             reader.Close();
             SqlQuery.Close();
@@ -158,10 +157,9 @@ namespace PumpDLL
             reader = SqlQuery.ExecuteReader(query);
             while (reader.Read())
             {
-                int newSpeed = speed;
                 int oldModel2 = (int)reader["OldModel2"];
                 int oldModel1 = (int)reader["OldModel1"];
-                oldName = string.Format("{0}-{1}-{2}-{3}", type, oldModel1, oldModel2, newSpeed);
+                oldName = string.Format("{0}-{1}-{2}-{3}", type, oldModel1, oldModel2, speed);
             }
             reader.Close();
             SqlQuery.Close();

@@ -14,8 +14,7 @@ namespace PumpDLL
             speed = GetSpeeds();
             for (int i = 0; i < speed.Length; i++)
             {
-                int s = speed[i];
-                combo.Items.Add(s.ToString());
+                combo.Items.Add(speed[i].ToString());
             }
 
         }
